@@ -1,0 +1,29 @@
+using System.Windows.Controls;
+
+namespace TinyTrader.View
+{
+
+    #region public
+
+    /// <summary>
+    /// Interaction logic for MainQuotes.xaml
+    /// </summary>
+    public partial class MainQuotes : UserControl
+    {
+        #region constructors
+
+        /// <summary>
+        /// Loads the XAML, which holds one quotes grid spanning both columns.
+        /// </summary>
+        public MainQuotes()
+        {
+            InitializeComponent();
+        }
+
+        #endregion constructors
+
+    }
+
+    #endregion public
+
+}
