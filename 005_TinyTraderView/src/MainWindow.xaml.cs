@@ -8,7 +8,7 @@ using TALRETRA.CustomControls.WPF.CustomDialog;
 using TALRETRA.Utilities;
 using TALRETRA.YahooHelper.Base;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using TinyTrader.Model;
 using TinyTrader.ViewModel.Properties;
 using TinyTrader.ViewModel;

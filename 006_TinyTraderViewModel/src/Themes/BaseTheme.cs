@@ -148,7 +148,7 @@ namespace TinyTrader.ViewModel.Themes
                     // The inner Format fills in the version and turns the doubled braces into {0};
                     // the outer Format then puts in the enum name, so the value names must match
                     // the XAML file names, e.g. BureauBlue gives themes/BureauBlue.xaml.
-                    resourceUri = new Uri(string.Format(string.Format("AA.CustomControls.WPF;V{0};09c9090bd308484a;component\\\\themes/{{0}}.xaml", assembly.GetName().Version), theme), UriKind.Relative);
+                    resourceUri = new Uri(string.Format(string.Format("TALRETRA.CustomControls.WPF;V{0};component\\\\themes/{{0}}.xaml", assembly.GetName().Version), theme), UriKind.Relative);
                     break;
                 default:
                     return baseTheme;
