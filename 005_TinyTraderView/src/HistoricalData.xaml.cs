@@ -13,7 +13,7 @@ namespace TinyTrader.View
         #region constructors
 
         /// <summary>
-        /// Only loads the XAML, which holds an empty grid.
+        /// Only loads the XAML, which holds the history grid, its dates and interval, and the download errors.
         /// </summary>
         public HistoricalData()
         {

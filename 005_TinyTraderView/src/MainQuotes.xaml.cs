@@ -13,7 +13,7 @@ namespace TinyTrader.View
         #region constructors
 
         /// <summary>
-        /// Loads the XAML, which holds one quotes grid spanning both columns.
+        /// Loads the XAML, which holds the quotes grid, the chart, the search and the watch list.
         /// </summary>
         public MainQuotes()
         {

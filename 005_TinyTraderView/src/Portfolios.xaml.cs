@@ -22,13 +22,14 @@ namespace TinyTrader.View
         /// </summary>
         public Portfolios()
         {
-            InitializeComponent();
             // TargetUpdated is raised when any binding on this control or inside it updates its
             // target with target notifications on. Each such data refresh closes both pop ups.
             TargetUpdated += PortfoliosTargetUpdated;
             AddPortfolioPopUpCommand = new RelayCommand(() => AddPortfolioPopUpOpened = true);
             // Edit stays disabled while SelectedPortfolio is null.
             EditPortfolioPopUpCommand = new RelayCommand(() => EditPortfolioPopUpOpened = true, IsSelectedPortfolioNotNull);
+            // Last, so the XAML's bindings find the commands when they read them.
+            InitializeComponent();
         }
 
         private void PortfoliosTargetUpdated(object sender, DataTransferEventArgs e)

@@ -43,11 +43,12 @@ namespace TinyTrader.View {
         #endregion Properties
         #region Methods
         public ReportViewer() {
-            this.InitializeComponent();
             this.Closing += this.ReportViewerClosing;
             this.SourceInitialized += this.ReportViewerSourceInitialized;
             this.ContentRendered += this.ReportViewerContentRendered;
             this.CloseCommand = new RelayCommand(this.Close);
+            // Last, so the close button's binding finds CloseCommand when it reads it.
+            this.InitializeComponent();
         }
 
         /// <summary>
