@@ -145,10 +145,7 @@ namespace TinyTrader.ViewModel {
                             // The list is cleared again inside the action, so the list never gets
                             // the same rates twice when the refill runs.
                             _exchangeRates.Clear();
-                            var exchangeRates = from exchangeRate in ExchangeRate.GetExchangeRates(EntityContext)
-                                                orderby StringUtilities.ToTrimmedString(exchangeRate.CurrencyFrom)
-                                                select exchangeRate;
-                            exchangeRates.ForEach(_exchangeRates.Add);
+                            UpdateExchangeRates();
                         });
                 }
 
@@ -210,12 +207,7 @@ namespace TinyTrader.ViewModel {
                 if (_availablePortfolios == null) {
                     DBAction(
                         false,
-                        () => {
-                            _availablePortfolios =
-                                (from p in Model.Portfolio.GetPortfolios(EntityContext)
-                                 orderby p.Description
-                                 select p).ToList();
-                        });
+                        UpdatePortfolioExchangeRates);
                 }
 
                 return _availablePortfolios;

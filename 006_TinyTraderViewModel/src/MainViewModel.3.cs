@@ -15,7 +15,6 @@ namespace TinyTrader.ViewModel
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Messaging;
-    using TALRETRA.Utilities.Extensions;
     using System.Windows.Controls;
     using TALRETRA.Utilities;
     using TALRETRA.YahooHelper;
@@ -35,7 +34,6 @@ namespace TinyTrader.ViewModel
     using System.Xml;
     using System.Data.SqlServerCe;
     using Path = System.IO.Path;
-    using TALRETRA.Utilities.Commands;
     using TALRETRA.CustomControls.WPF;
     using System.Security.Cryptography;
 
@@ -75,8 +73,8 @@ namespace TinyTrader.ViewModel
                 foreach (var importedPortfolio in importedPortfolios)
                 {
                     var symbols = importedPortfolio.Details.Select(d => d.Symbol).ToArray();
-                    var data = Downloader.GetQuotes(symbols, importedPortfolio.Fields.ToArray());
-                    if (data.Keys.Count == 0) return;
+                    var data = SelectedQuoteServer.Downloader.Download(symbols.Select(s => new TALRETRA.YahooHelper.Finance.Support.YID(s)).ToList(), DefaultQuoteProperties, SelectedQuoteServer.Server).Result;
+                    if (data.Length == 0) return;
 
                     newPtf = new Portfolio { Description = importedPortfolio.Description };
                     AddPortfolio(newPtf, data, importedPortfolio);
@@ -141,32 +139,33 @@ namespace TinyTrader.ViewModel
 
             NewThreadAction(() =>
             {
+                try
+                {
                 switch (portfolioType)
                 {
                     case ImportedPortfolioType.Binary:
                         ImportPortfolioFromBinaryFile(dlg.FileName);
                         break;
 
-                    case ImportedPortfolioType.Xml:
+                    case ImportedPortfolioType.XML:
                         ImportPortfolioFromXML(dlg.FileName);
-                        break;
-
-                    case ImportedPortfolioType.TinyTrader:
-                        using (var stream = File.OpenText(dlg.FileName))
-                            ImportPortfolioFromTinyTraderXML(stream);
                         break;
 
                     case ImportedPortfolioType.Ezquote:
                         ImportPortfoliosFromEzquoteMdb(dlg.FileName);
                         break;
-
-                    case ImportedPortfolioType.Yahoo:
-                        if (!File.Exists(dlg.FileName))
-                            throw new IOException(string.Format("File {0} not found on disk.{2} at {1}", dlg.FileName, new StackTrace().GetFrame(0), Environment.NewLine));
-                        var symbolInfo = Downloader.GetSymbolsFromCsv(File.ReadAllText(dlg.FileName));
-                        var detachedPortfolio = new Portfolio { Description = dlg.FileName.ToTrimmedString() };
-                        AddSymbolsToPortfolio(detachedPortfolio, symbolInfo, true, true);
-                        break;
+                }
+                }
+                catch (Exception exception)
+                {
+                    Messenger.Default.Send(exception);
+                }
+                finally
+                {
+                    // The list is reloaded so the imported portfolios show, and the commands that wait
+                    // on Busy are free again.
+                    Busy = false;
+                    UIAction(() => AvailablePortfolios = null);
                 }
             });
         }
@@ -268,7 +267,7 @@ namespace TinyTrader.ViewModel
             {
                 return _selectedChartImageSize ?? (_selectedChartImageSize =
                                                                    BaseChartImageSizes.FirstOrDefault(t => t.ToString() == Properties.Settings.Default.ChartImageSize)
-                                                                   ?? BaseChartImageSizes.FirstOrDefault(t => t.ChartImageSize == Finance.ChartImageSize.Medium));
+                                                                   ?? BaseChartImageSizes.FirstOrDefault(t => t.ChartImageSize == TALRETRA.YahooHelper.Finance.Finance.ChartImageSize.Medium));
             }
             set
             {
@@ -512,9 +511,9 @@ namespace TinyTrader.ViewModel
             if (alert == null) return;
             DBAction(true, () =>
                               {
-                                  Context.Alerts.Attach(alert);
+                                  EntityContext.Alerts.Attach(alert);
                                   alert.Enabled = !alert.Enabled;
-                                  SavePortfolioChanges();
+                                  PersistEntityChanges();
                               });
             RaiseAlertsChanged();
         }
@@ -532,7 +531,7 @@ namespace TinyTrader.ViewModel
             {
                 _alerts.Clear();
                 List<Alert> alerts = null;
-                DBAction(false, () => alerts = Context.Alerts.ToList());
+                DBAction(false, () => alerts = EntityContext.Alerts.ToList());
                 if (alerts != null) alerts.ForEach(_alerts.Add);
                 return _alerts;
             }
@@ -553,9 +552,9 @@ namespace TinyTrader.ViewModel
                     if (result != MessageBoxResult.Yes) return;
                     DBAction(false, () =>
                                       {
-                                          Context.Alerts.Attach(alert);
-                                          Context.Alerts.DeleteObject(alert);
-                                          SavePortfolioChanges();
+                                          EntityContext.Alerts.Attach(alert);
+                                          EntityContext.Alerts.DeleteObject(alert);
+                                          PersistEntityChanges();
                                       });
                     RaiseAlertsChanged();
                 }));
@@ -574,26 +573,23 @@ namespace TinyTrader.ViewModel
             var symbolID = String.Empty;
             var trader = symbol as PortfolioDetail;
             if (trader != null) symbolID = trader.SymbolIDToUpper;
-            var quote = symbol as Finance.QuoteData;
+            var quote = symbol as TALRETRA.YahooHelper.Finance.Finance.QuoteData;
             if (quote != null) symbolID = quote.ToTrimmedString().ToUpper();
             if (String.IsNullOrWhiteSpace(symbolID)) return;
             
             Busy = true;
             try
             {
-                var newAlert = new Alert();
+                var newAlert = Alert.CreateAlert(Guid.NewGuid(), symbolID, true, 0, true);
                 DBAction(false, () =>
                 {
-                    Context.Alerts.AddObject(newAlert);
-                    if (trader != null) newAlert.PortfolioDetail = trader; else
-                    if (quote != null) newAlert.PortfolioDetail = GetQuotePortfolioDetail(quote);
-                    else newAlert.SymbolID = symbolID;
-                    newAlert.CreationDate = DateTime.Today;
-                    if (newAlert.PortfolioDetail != null) newAlert.SymbolID = newAlert.PortfolioDetail.SymbolIDToUpper;
-                    if (newAlert.PortfolioDetail != null) newAlert.StopLossValue = newAlert.PortfolioDetail.MarketLoss;
-                    if (newAlert.PortfolioDetail != null) newAlert.TakeProfitValue = newAlert.PortfolioDetail.MarketProfit;
-                    if (Alerts.Count == 0) newAlert.SendEmail = true;
-                    SavePortfolioChanges();
+                    // The target starts at the symbol's last stored price (the symbol is added when
+                    // missing); the alert dialog sent below lets the user change it.
+                    Symbol storedSymbol = Symbol.GetEntity(EntityContext, symbolID);
+                    if (storedSymbol == null) EntityContext.Symbols.AddObject(storedSymbol = Symbol.CreateSymbol(symbolID));
+                    newAlert.TargetPrice = storedSymbol.LastQuote.GetValueOrDefault();
+                    EntityContext.Alerts.AddObject(newAlert);
+                    PersistEntityChanges();
                 });
                 Messenger.Default.Send(newAlert);
             }
@@ -611,7 +607,7 @@ namespace TinyTrader.ViewModel
             var symbolID = String.Empty;
             var trader = symbol as PortfolioDetail;
             if (trader != null) symbolID = trader.SymbolIDToUpper;
-            var quote = symbol as Finance.QuoteData;
+            var quote = symbol as TALRETRA.YahooHelper.Finance.Finance.QuoteData;
             if (quote != null) symbolID = quote.ToTrimmedString().ToUpper();
 
             return !String.IsNullOrWhiteSpace(symbolID);

@@ -4,14 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using TALRETRA.CustomControls.WPF;
-using TALRETRA.CustomControls.WPF.Collections;
-using TALRETRA.CustomControls.WPF.ValueConverter;
-using AA.DataBase;
-using AA.ListUtilities;
-using AA.ListUtilities.Lists;
-using AA.StatisticsCalculator.Formulas;
 using TinyTrader.Model;
-using AA.ListUtilities.ValueConverter;
 using TALRETRA.Utilities;
 using TALRETRA.YahooHelper.Finance;
 using GalaSoft.MvvmLight.Command;
@@ -20,17 +13,12 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.ServiceModel;
 using System.Linq.Expressions;
-using TinyTrader.ViewModel.ChartViewModel;
 using TinyTrader.ViewModel.Messages;
 using TinyTrader.ViewModel.Properties;
 using TinyTrader.ViewModel.TinyTraderServiceReference;
 using TinyTrader.ViewModel.Themes;
-using TinyTrader.ViewModel.ResourceDictionary;
-using Match = TALRETRA.YahooHelper.Finance.Match;
 using System.Dynamic;
-using ScottLogic;
 using System.Windows.Threading;
-using TinyTrader.ViewModel.Generic;
 using System.Data.SqlClient;
 
 
@@ -188,6 +176,13 @@ namespace TinyTrader.ViewModel
                 WebServiceSoapClient soap = null;
                 try
                 {
+                    Busy = true;
+                    soap = GetNewSoapClient();
+                    // The setter broadcasts the reported version; only an explicit check also says when
+                    // the running version is already the latest.
+                    LatestVersion = soap.GetLatestVersionEx(TinyTraderUserName, MachineID, FullVersion, InstallationDate, DateTime.Now, Test);
+                    if (!silent && !new LatestVersionMessage(LatestVersion, VersionNumber, null).NewVersionAvailable)
+                        Messenger.Default.Send(new DialogMessage(CurrentVersionIsUpToDateLabel, null));
                 }
                 catch (Exception xc)
                 {
@@ -233,9 +228,8 @@ namespace TinyTrader.ViewModel
                 UIAction(() =>
                 {
                     // The message is sent on the UI thread because receivers swap resource
-                    // dictionaries. A theme that does not implement the dictionary interface
-                    // results in a message carrying null.
-                    Messenger.Default.Send(new ThemeChangedMessage(value as ResourceDictionary.IDictionary));
+                    // dictionaries; the chosen theme itself is the message.
+                    Messenger.Default.Send(value);
                 });
             }
         }

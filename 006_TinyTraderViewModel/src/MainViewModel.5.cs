@@ -20,10 +20,7 @@ using TinyTrader.Model;
 using TALRETRA.YahooHelper.Finance;
 using GalaSoft.MvvmLight.Messaging;
 using System.Collections.ObjectModel;
-using TinyTrader.ViewModel.Dialogs;
-using TinyTrader.ViewModel.ValueConverters;
 using TinyTrader.ViewModel.Properties;
-using TALRETRA.YahooHelper.Finance.Support.PopUps;
 using TinyTrader.ViewModel.TinyTraderServiceReference;
 
 namespace TinyTrader.ViewModel
@@ -326,7 +323,7 @@ namespace TinyTrader.ViewModel
 
         private void SetInstallDate()
         {
-            DBAction(true, SaveInstallDate);
+            DBAction(true, ExecuteInstallAction);
         }
 
         #endregion // Account

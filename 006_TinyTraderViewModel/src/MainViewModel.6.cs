@@ -235,7 +235,7 @@ namespace TinyTrader.ViewModel
                     {
                         Busy = true;
                         // The stopwatch is restarted here to time this batch.
-                        StopWatch.Restart();
+                        _stopWatch.Restart();
 
                         const int ERR_RETRIES = 3;
 
@@ -338,10 +338,10 @@ namespace TinyTrader.ViewModel
                     }
 
 
-                    // On an empty list the cut-off is the day before Months[1]. Otherwise it is
+                    // On an empty list the cut-off is the day before the start date. Otherwise it is
                     // the newest TradingDate already held. Only quotes strictly later than the
                     // cut-off are added, so no trading date is added twice.
-                    DateTime tmpDay = Months[1].AddDays(-1);
+                    DateTime tmpDay = HistoricalDataStartDate.AddDays(-1);
 
                     if (HistQuoteData != null && HistQuoteData.Count > 0)
                     {
@@ -896,13 +896,7 @@ namespace TinyTrader.ViewModel
                 // read reload them.
                 if (_availableWatchLists == null)
                 {
-                    DBAction(false, () =>
-                    {
-                        // Only active lists are kept, ordered by SortOrder from highest to lowest.
-                        _availableWatchLists = (from z in EntityContext.WatchLists.OrderByDescending(x => x.SortOrder).ToList()
-                                                where z.Active
-                                                select z).ToList();
-                    });
+                    DBAction(false, AvailableWatchLists_Load);
                 }
 
                 return _availableWatchLists;
@@ -1017,73 +1011,6 @@ namespace TinyTrader.ViewModel
 
 
         /// <summary>
-        /// Carica il WatchList che contiene tutti i simboli dei portfolio.
-        /// </summary>
-        private void LoadWatchListFromPortfolios()
-        {
-            DBAction(false, () =>
-                {
-                    WatchList.Clear();
-
-
-                    // Only rows where the watch list, the Valute and the symbol are all active are
-                    // selected.
-                    var symbolsData = (from ws in EntityContext.WatchLists
-                                       from p in EntityContext.Portfolios
-                                       from v in EntityContext.Valutes
-                                       from s in EntityContext.Symbols
-                                       where ws.Active && s.Active && v.Active &&
-                                            (ws.ID == p.WatchListID && p.ValuteID == v.ID)
-                                       && ((p.Symbol && p.SymbolID == s.ID) ||
-                                            (!p.Symbol && v.Symbol_ID == s.ID))
-                                       orderby ws.SortOrder descending,
-                                       s.SortOrder descending
-                                       select new
-                                       {
-                                           Portfolio = p,
-                                           Symbol = s,
-                                           Valute = v
-
-                                       }).Distinct().ToList()
-                                       .Select(x => new
-                                       {
-                                           x.Portfolio.Amount,
-                                           FinancialSecurityType = GenericUtilities.ParseValue(x.Symbol.SecurityType, FinancialSecurityType.Unknown),
-                                           x.Symbol.Yahoo,
-                                           x.Valute.RightFactor,
-                                           x.Symbol.QuoteName
-                                       }).ToList();
-
-
-
-                    // Rows are grouped by Yahoo symbol and security type, so a symbol held in
-                    // several portfolios becomes a single watch list entry.
-                    List<YID> yids = symbolsData.GroupBy(x => new
-                                                            {
-                                                                x.Yahoo,
-                                                                x.FinancialSecurityType
-                                                            })
-                        .Select(x =>
-                        {
-                            YID id = YID.GetNew(x.Key.Yahoo, x.Key.FinancialSecurityType, string.Empty, string.Empty, false);
-                            // Each row contributes Amount times RightFactor, and a null Amount
-                            // counts as 0. For example, amounts 100 and 50 with factors 2 and 1
-                            // give 250.
-                            id.TheoricalAmount = x.Sum(y => y.Amount != null ? y.Amount.Value * y.RightFactor : 0);
-                            // The quote name is taken from the first row of the group.
-                            id.YahooFinanceSymbol = x.First().QuoteName;
-
-                            return id;
-                        })
-                        .ToList();
-
-                    // The built entries are added to WatchList through UIAction.
-                    UIAction(() => WatchList.AddRange(yids));
-                }); //DBAction(false, () =>
-        } //private void LoadWatchListFromPortfolios() 
-
-
-        /// <summary>
         /// The layout written here is the one LoadWatchList reads back, with ID, Name and Type on
         /// every symbol.
         /// </summary>
@@ -1175,7 +1102,7 @@ namespace TinyTrader.ViewModel
                 // database save.
                 if (string.IsNullOrWhiteSpace(SaveWatchListName)) return;
 
-                DBAction(true, () => WatchListPersist());
+                DBAction(true, SaveWatchListExecute);
             }
             catch (Exception exc)
             {
@@ -1201,17 +1128,12 @@ namespace TinyTrader.ViewModel
                 {
                     DBAction(false, () =>
                     {
-                        BaseEntity entityList = EntityContext;
-                        // The cached list is passed along together with the entity context and the
-                        // list to update.
-                        List<TinyTrader.Model.WatchList> availableWatchLists1 = AvailableWatchLists;
-                        TinyTrader.Model.WatchList watchList1 = watchList;
-                        // Deleting does not remove the row. It flips Active, which hides the list
-                        // from AvailableWatchLists because only active lists are loaded there.
-                        VMUtility.UpdateRecord(entityList, availableWatchLists1, ref watchList1, x =>
-                                                                                                {
-                                                                                                    x.Active = !x.Active;
-                                                                                                });
+                        // The stored row is deleted and the cache dropped, so AvailableWatchLists reloads
+                        // without it; the "symbols in all portfolios" entry has no row.
+                        TinyTrader.Model.WatchList storedWatchList = EntityContext.WatchLists.FirstOrDefault(w => w.ID == watchList.ID);
+                        if (storedWatchList != null) EntityContext.WatchLists.DeleteObject(storedWatchList);
+                        PersistEntityChanges();
+                        _availableWatchLists = null;
                         RaisePropertyChanged("AvailableWatchLists");
 
 

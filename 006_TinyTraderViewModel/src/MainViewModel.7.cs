@@ -37,7 +37,7 @@ namespace TinyTrader.ViewModel
       // Currencies come from both held symbols and current quotes. Blank entries and the base
       // currency itself are dropped, since they need no pair.
       List<string> portfolioCurrencies = (from d in EntityContext.PortfolioDetails
-                                          select d.Symbol.Currency).Union(QuoteData.Select(qd => qd.Currency))
+                                          select d.Symbol.Currency).AsEnumerable().Union(QuoteData.Select(qd => qd.Currency))
                                         .Distinct().ToList().FindAll(c => !string.IsNullOrWhiteSpace(c) && c != SelectedCurrency.ToString());
       // One pair is built in each direction per currency. For example, with base EUR and holdings
       // in USD and GBP, four rates are added: USD→EUR, GBP→EUR, EUR→USD and EUR→GBP.

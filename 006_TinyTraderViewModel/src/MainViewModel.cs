@@ -31,8 +31,6 @@ using TALRETRA.YahooHelper;
 using TALRETRA.YahooHelper.Finance.Support;
 using TALRETRA.YahooHelper.Finance;
 using TALRETRA.Utilities;
-using TALRETRA.YahooHelper.Symbology.Support;
-using TALRETRA.YahooHelper.Symbology;
 using QuoteData = TALRETRA.YahooHelper.Finance.Finance.QuoteData;
 
 namespace TinyTrader.ViewModel
@@ -70,21 +68,6 @@ namespace TinyTrader.ViewModel
 		private bool _historicalDataTabIsSelected;
 		private bool _portfoliosTabIsSelected;
 		private ImageSource _chartImageSource;
-		private BaseChartServer _selectedChartServer;
-		private List<BaseChartServer> _baseChartServers;
-		private List<BaseChartImageSize> _baseChartImageSizes;
-		private BaseChartImageSize _selectedChartImageSize;
-		private List<BaseChartScale> _baseChartScales;
-		private BaseChartScale _selectedChartScale;
-		private List<BaseChartType> _baseChartTypes;
-		private BaseChartType _selectedChartType;
-		private List<BaseChartTimeSpan> _baseChartTimeSpans;
-		private BaseChartTimeSpan _selectedChartTimeSpan;
-		private List<BaseChartTechnicalIndicator> _baseChartTechnicalIndicators;
-		private ObservableCollection<BaseChartTechnicalIndicator> _selectedChartTechnicalIndicators;
-		private List<BaseChartMovingAverage> _baseChartMovingAverages;
-		private ObservableCollection<BaseChartMovingAverage> _selectedChartMovingAverages;
-		private Alert _gridAlertsSelectedItem;
 		private Process _calcProcess;
 		private int _tickCounter;
 		private TimeSpan _automaticUpdateTimeSpan;
@@ -249,36 +232,22 @@ namespace TinyTrader.ViewModel
 			{
 				foreach (QuoteData dr in quoteData)
 				{
-					// Only quotes with a positive ask or bid above a tiny epsilon are stored; NaN
+					// Only quotes with a positive last price above a tiny epsilon are stored; NaN
 					// or zero prices leave the saved symbol untouched.
-					if ((!Double.IsNaN(dr.Ask) && dr.Ask > 0.0000001) || (!Double.IsNaN(dr.AdjustedBidPrice) && dr.AdjustedBidPrice > 0.0000001))
+					if (!Double.IsNaN(dr.LastTradePriceOnly) && dr.LastTradePriceOnly > 0.0000001)
 					{
-						String id = dr.Symbol.ToString();
-						Symbol s = EntityContext.Symbol.FirstOrDefault(p => p.ID == id);
-						if (s != null)
+						String id = dr.ID;
+						Symbol s = EntityContext.Symbols.FirstOrDefault(p => p.ID == id);
+						// A symbol quoted for the first time gets its row here.
+						if (s == null)
 						{
-							Symbol s1 = s as Symbol;
-							if (!Convert.ToBoolean(jsServerSettings["AskType"])) //MID
-							{
-								// Midpoint written as ask minus half the spread, for example ask
-								// 10.40 and bid 10.00 give 10.40 - 0.20 = 10.20.
-								s1.AdjustedBidPrice = dr.Ask - ((dr.Ask - dr.AdjustedBidPrice) / 2);
-							}
-							else if (Convert.ToBoolean(jsServerSettings["AskType"])) //BID
-							{
-								s1.AdjustedBidPrice = dr.AdjustedBidPrice;
-							}
-							else //ASK
-							{
-								s1.AdjustedBidPrice = dr.Ask;
-							}
-							// The forward dividend is kept only when the ex-dividend date falls
-							// within the last 30 days or later; otherwise it is stored as zero.
-							if (dr.DividendExDate >= DateTime.Today.AddDays(-30))
-								s1.Dividend = dr.ForwardAnnualDividendRate;
-							else
-								s1.Dividend = 0D;
+							s = Symbol.CreateSymbol(id);
+							EntityContext.Symbols.AddObject(s);
 						}
+						s.Description = dr.Name;
+						s.Currency = dr.Currency;
+						s.LastQuote = dr.LastTradePriceOnly;
+						s.LastDate = dr.LastTradeDate;
 					}
 				}
 				// A single save for the whole batch, so one failing row rolls back every update
