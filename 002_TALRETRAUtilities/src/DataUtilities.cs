@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using System.Reflection;
 
 namespace TALRETRA.Utilities
 {
@@ -25,6 +28,36 @@ namespace TALRETRA.Utilities
 				flipped.Rows.Add(row);
 			}
 			return flipped;
+		}
+
+		/// <summary>
+		/// One column per public readable property of T holding a simple value (its underlying type
+		/// for a nullable one), one row per item; null becomes DBNull. Other properties, such as
+		/// references and collections, are left out.
+		/// </summary>
+		public static DataTable AsDataTable<T>(this IEnumerable<T> items, string tableName)
+		{
+			if (items == null) throw new ArgumentNullException("items");
+			DataTable table = new DataTable(tableName);
+			PropertyInfo[] properties = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance)
+				.Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && IsSimpleType(p.PropertyType)).ToArray();
+			foreach (PropertyInfo property in properties)
+				table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+			foreach (T item in items)
+			{
+				DataRow row = table.NewRow();
+				foreach (PropertyInfo property in properties)
+					row[property.Name] = property.GetValue(item, null) ?? DBNull.Value;
+				table.Rows.Add(row);
+			}
+			return table;
+		}
+
+		private static bool IsSimpleType(Type type)
+		{
+			type = Nullable.GetUnderlyingType(type) ?? type;
+			return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+				|| type == typeof(DateTime) || type == typeof(DateTimeOffset) || type == typeof(TimeSpan) || type == typeof(Guid);
 		}
 	}
 }
