@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Globalization;
 
 namespace TALRETRA.Utilities
@@ -41,6 +40,36 @@ namespace TALRETRA.Utilities
 			{
 				return defaultValue;
 			}
+		}
+
+		public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+		{
+			foreach (T item in source)
+				action(item);
+		}
+
+		public static void AddRange<T>(this ICollection<T> target, IEnumerable<T> items)
+		{
+			foreach (T item in items)
+				target.Add(item);
+		}
+
+		/// <summary>
+		/// Keeps the first item of each key, in the source order.
+		/// </summary>
+		public static IEnumerable<T> Distinct<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
+		{
+			HashSet<TKey> seen = new HashSet<TKey>();
+			foreach (T item in source)
+			{
+				if (seen.Add(keySelector(item)))
+					yield return item;
+			}
+		}
+
+		public static bool IsMultipleOf(this int value, int divisor)
+		{
+			return value % divisor == 0;
 		}
 	}
 }
