@@ -1,4 +1,3 @@
-using TALRETRA.Utilities.Xml;
 using System.Xml.Serialization;
 
 namespace TinyTrader.ViewModel
