@@ -1,0 +1,7 @@
+namespace TALRETRA.YahooHelper.Finance.Finance {
+    public enum ChartImageSize {
+        Small,
+        Medium,
+        Large
+    }
+}
