@@ -1,0 +1,16 @@
+namespace TinyTrader.ViewModel.TinyTraderServiceReference {
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="UnEncryptDataResponse", WrapperNamespace="http://webservices.DotNetNuke.com/", IsWrapped=true)]
+    public partial class UnEncryptDataResponse {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://webservices.DotNetNuke.com/", Order=0)]
+        public string UnEncryptDataResult;
+        
+        public UnEncryptDataResponse() {
+        }
+    }
+}
