@@ -115,7 +115,7 @@ namespace TinyTrader.ViewModel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Add "{0}" to {1}?.
+        ///   Looks up a localized string similar to Add &quot;{0}&quot; to {1}?.
         /// </summary>
         public static string AddToFavorites {
             get {
@@ -295,7 +295,7 @@ namespace TinyTrader.ViewModel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Delete the watch list "{0}"?.
+        ///   Looks up a localized string similar to Delete the watch list &quot;{0}&quot;?.
         /// </summary>
         public static string ConfirmDeleteWatchListMessage {
             get {
@@ -322,7 +322,7 @@ namespace TinyTrader.ViewModel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to A watch list named "{0}" already exists. Overwrite it?.
+        ///   Looks up a localized string similar to A watch list named &quot;{0}&quot; already exists. Overwrite it?.
         /// </summary>
         public static string ConfirmOverwriteWatchListMessage {
             get {
@@ -412,7 +412,7 @@ namespace TinyTrader.ViewModel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Delete the portfolio "{0}" and all its holdings?.
+        ///   Looks up a localized string similar to Delete the portfolio &quot;{0}&quot; and all its holdings?.
         /// </summary>
         public static string DeletePortfolioConfirmation {
             get {
@@ -421,7 +421,7 @@ namespace TinyTrader.ViewModel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Delete {0} from the portfolio "{1}"?.
+        ///   Looks up a localized string similar to Delete {0} from the portfolio &quot;{1}&quot;?.
         /// </summary>
         public static string DeletePortfolioDetailConfirmation {
             get {
@@ -1123,7 +1123,7 @@ namespace TinyTrader.ViewModel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Remove "{0}" from {1}?.
+        ///   Looks up a localized string similar to Remove &quot;{0}&quot; from {1}?.
         /// </summary>
         public static string RemoveFromUrlFavorites {
             get {
