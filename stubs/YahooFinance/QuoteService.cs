@@ -87,7 +87,7 @@ namespace YahooFinance
                     else if (path.EndsWith("/z")) { body = Chart(q); type = "image/png"; }
                     else body = null;
                 }
-                catch (FormatException) { body = null; }
+                catch (Exception) { body = null; } // a request it cannot read gets the 404 page
                 if (body == null)
                 {
                     status = 404;

@@ -44,6 +44,7 @@ namespace TALRETRA.YahooHelper.Finance.API {
 
         QuotesResponse DownloadQuotes(IEnumerable<string> ids, IEnumerable<QuoteProperty> properties, Server server) {
             QuoteProperty[] fields = properties.ToArray();
+            // QuotesUrl may hold {0}, the host of the regional site.
             string url = string.Format(Properties.Settings.Default.QuotesUrl, ServerHosts.Host(server))
                 + "?s=" + string.Join("+", ids.Select(Uri.EscapeDataString))
                 + "&f=" + string.Concat(fields.Select(f => _fields[(int)f])) + "&e=.csv";
