@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TALRETRA.Utilities;
 using TALRETRA.YahooHelper;
-using TALRETRA.YahooHelper.Extensions;
 using TALRETRA.YahooHelper.Finance;
 
 namespace TinyTrader.ViewModel

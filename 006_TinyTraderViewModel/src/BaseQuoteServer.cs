@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using TALRETRA.Utilities;
 using TALRETRA.YahooHelper;
-using TALRETRA.YahooHelper.Common;
 using TALRETRA.YahooHelper.Finance;
 using TALRETRA.YahooHelper.Finance.API;
 using TALRETRA.YahooHelper.Finance.Support;

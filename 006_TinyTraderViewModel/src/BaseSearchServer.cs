@@ -4,7 +4,6 @@ using System.Linq;
 using TALRETRA.Utilities;
 using TALRETRA.YahooHelper;
 using TALRETRA.YahooHelper.Base;
-using TALRETRA.YahooHelper.Extensions;
 using TALRETRA.YahooHelper.Finance;
 using TALRETRA.YahooHelper.Finance.API;
 using GalaSoft.MvvmLight.Messaging;

@@ -73,7 +73,7 @@ namespace TinyTrader.ViewModel
                 foreach (var importedPortfolio in importedPortfolios)
                 {
                     var symbols = importedPortfolio.Details.Select(d => d.Symbol).ToArray();
-                    var data = SelectedQuoteServer.Downloader.Download(symbols.Select(s => new TALRETRA.YahooHelper.Finance.Support.YID(s)).ToList(), DefaultQuoteProperties, SelectedQuoteServer.Server).Result;
+                    var data = SelectedQuoteServer.Downloader.Download(symbols.Select(s => new TALRETRA.YahooHelper.Finance.Support.YID(s)), DefaultQuoteProperties, SelectedQuoteServer.Server).Result;
                     if (data.Length == 0) return;
 
                     newPtf = new Portfolio { Description = importedPortfolio.Description };

@@ -365,50 +365,10 @@ namespace TinyTrader.ViewModel
             NewThreadAction(new Action(() =>
             {
                 SearchResults.Clear();
-
-                Finance.QuoteData[] quotes = GetQuotes(text);
-                if (quotes == null) return;
-
-                string symbols = string.Empty;
-
-                // Builds one query string from every quote that has a value, tagging each with its
-                // index i. With two quotes this gives "<v0>...0&<v1>...1&", and the trailing "&"
-                // is cut off below. The index tag lets results be matched back to quotes.
-                for (int i = 0; i < quotes.Length; i++)
-                    if (quotes[i].Value.ValueAmpersand != null)
-                        symbols += string.Concat(quotes[i].Value.ValueAmpersand, ArrayMaker.Symbols, i, "&");
-
-                // Quotes without a value add nothing, so symbols can stay empty when every value
-                // is null.
-                if (symbols.EndsWith("&")) symbols = symbols.Remove(symbols.Length - 1);
-
-                // QuoteData and the search results are bound to the UI, so the fetch and update
-                // run on the UI thread through Invoke.
-                Invoke(new Action(() =>
-                {
-                    symbols = Finance.YahooQuotes(symbols, ArrayMaker.NetChgPInBrackets, ArrayMaker.NetChg, ArrayMaker.PerChg, ArrayMaker.Volume, ArrayMaker.DayRangeFormatted,
-                        ArrayMaker.MarketCap, ArrayMaker.PERatio, ArrayMaker.EPS, ArrayMaker.Dividend, ArrayMaker.ExDividend, ArrayMaker.FiftyTwoWeekLowHigh,
-                        ArrayMaker.Exchange, ArrayMaker.DecimalPlace);
-
-                    QuoteData = SortQuoteData(symbols);
-
-
-                    // Results are paired with the search quotes by position. A row is skipped when
-                    // its symbol differs from the quote at the same index, or when the quote's
-                    // name is only the symbol itself.
-                    for (int i = 0; i < QuoteData.Count; i++)
-                    {
-                        // QuoteData contains data from all quotes in the watchlist
-
-                        if (!Equals(QuoteData[i].Value.Symbol, quotes[i].Value.Symbol)) continue;
-                        if (Equals(quotes[i].Name, QuoteData[i].Value.Symbol)) continue;
-
-                        // The display name from the search replaces the name in the quote grid,
-                        // and the pair becomes a search result the user can add to the watch list.
-                        QuoteData[i].Name = quotes[i].Name;
-                        _searchResults.Add(new YID(quotes[i].Name, quotes[i].Value.Symbol));
-                    }
-                }));
+                // The selected search server gives the symbols whose ticker or name matches the
+                // text; each one is a result the user can add to the watch list.
+                foreach (YID id in SelectedSearchServer.Downloader.Download(text))
+                    _searchResults.Add(id);
             }));
         }
 

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Reflection;
 using TALRETRA.Utilities;
 using TALRETRA.YahooHelper;
-using TALRETRA.YahooHelper.Common;
 using TALRETRA.YahooHelper.Finance;
 using TALRETRA.YahooHelper.Finance.API;
 using TALRETRA.CustomControls.WPF;
