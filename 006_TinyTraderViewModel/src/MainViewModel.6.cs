@@ -238,6 +238,7 @@ namespace TinyTrader.ViewModel
                         _stopWatch.Restart();
 
                         const int ERR_RETRIES = 3;
+                        bool append = false;
 
                         foreach (QuoteData id in symbols)
                         {
@@ -279,10 +280,11 @@ namespace TinyTrader.ViewModel
                                             hasError = false;
                                             UIAction(() =>
                                                 {
-                                                    // With append false, each symbol that downloads
-                                                    // successfully replaces the contents of
-                                                    // HistQuoteData instead of adding to it.
-                                                    AddToHistQuotes(id, response, false);
+                                                    // The first symbol that downloads successfully
+                                                    // replaces the contents of HistQuoteData, and the
+                                                    // later ones of the batch are added to them.
+                                                    AddToHistQuotes(id, response, append);
+                                                    append = true;
                                                 });
                                         }
                                     }
@@ -338,14 +340,14 @@ namespace TinyTrader.ViewModel
                     }
 
 
-                    // On an empty list the cut-off is the day before the start date. Otherwise it is
-                    // the newest TradingDate already held. Only quotes strictly later than the
-                    // cut-off are added, so no trading date is added twice.
+                    // Without rows of this symbol the cut-off is the day before the start date.
+                    // Otherwise it is the symbol's newest TradingDate already held. Only quotes
+                    // strictly later than the cut-off are added, so no trading date is added twice.
                     DateTime tmpDay = HistoricalDataStartDate.AddDays(-1);
 
-                    if (HistQuoteData != null && HistQuoteData.Count > 0)
+                    if (HistQuoteData.Any(x => x.ID == quoteData.ID))
                     {
-                        tmpDay = HistQuoteData.Max(x => x.TradingDate);
+                        tmpDay = HistQuoteData.Where(x => x.ID == quoteData.ID).Max(x => x.TradingDate);
                     }
 
                     if (response.Result != null)
