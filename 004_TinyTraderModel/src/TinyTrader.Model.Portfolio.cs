@@ -154,6 +154,23 @@ namespace TinyTrader.Model
             return (from p in context.Portfolios select (int?)p.ID).Max().GetValueOrDefault();
         }
 
+		/// <summary>
+		/// A new portfolio, not yet added to any context; the store assigns its ID.
+		/// </summary>
+        public static Portfolio CreateObject()
+        {
+            return new Portfolio();
+        }
+
+		/// <summary>
+		/// All portfolios, as a query the caller can still filter and sort.
+		/// </summary>
+        public static IQueryable<Portfolio> GetPortfolios(TinyTraderContext context)
+        {
+            if (context == null) throw new ArgumentNullException("context");
+            return context.Portfolios;
+        }
+
 	    #region BaseCurrency
 		public String BaseCurrency
         {

@@ -153,6 +153,13 @@ namespace TinyTrader.Model {
             return context.Alerts.FirstOrDefault(a=>a.ID == id);
         }
 
+        /// <summary>
+        /// The earliest moment a SQL Server Compact datetime column holds (1753-01-01).
+        /// </summary>
+        public static DateTime GetMinValueTimeStamp() {
+            return System.Data.SqlTypes.SqlDateTime.MinValue.Value;
+        }
+
         public override string ToString()
         {
             return string.Format("{0} - {1} - {2}", SymbolID, TargetPrice.ToString("#0.0000"), AlertDescription);

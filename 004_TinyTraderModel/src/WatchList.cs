@@ -2,7 +2,6 @@ using System;
 using System.Data.Objects;
 using System.Xml;
 using TALRETRA.Utilities;
-using TALRETRA.Utilities.Data;
 using System.Data.Objects.DataClasses;
 using System.Runtime.Serialization;
 
