@@ -21,7 +21,6 @@ namespace TinyTrader.View
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
-            DispatcherUnhandledException += AppDispatcherUnhandledException;
             var splashScreen = new SplashScreen("Images/SplashScreen.png");
             splashScreen.Show(false);
             // The saved language applies before any window or label is read.
@@ -42,11 +41,13 @@ namespace TinyTrader.View
             MainWindow = mainWindow;
             mainWindow.Show();
             foreach (Exception startupError in startupErrors) Messenger.Default.Send(startupError);
+            // From here on, an exception a command throws is shown instead of ending the program.
+            DispatcherUnhandledException += AppDispatcherUnhandledException;
         }
 
         /// <summary>
-        /// An exception a command throws (e.g. a feature of the registered version only) is
-        /// shown to the user instead of ending the program.
+        /// E.g. the exception of a feature kept for the registered version, which an expired
+        /// trial is told about this way.
         /// </summary>
         private void AppDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
