@@ -2,6 +2,7 @@ namespace TinyTrader.ViewModel
 {
     #region Using Directives
     using System.Linq;
+    using TALRETRA.Utilities;
     using TinyTrader.Model;
     using QuoteData = TALRETRA.YahooHelper.Finance.Finance.QuoteData;
 
@@ -19,8 +20,8 @@ namespace TinyTrader.ViewModel
         /// </summary>
         private void AddPortfolio(Portfolio portfolio, QuoteData[] quotes, ImportedPortfolio importedPortfolio)
         {
-            UpdateSymbolsOnDB(quotes.GroupBy(q => q.ID).Select(g => g.First()));
-            foreach (var detail in importedPortfolio.Details.GroupBy(d => d.Symbol).Select(g => g.First()))
+            UpdateSymbolsOnDB(quotes.Distinct(q => q.ID));
+            foreach (var detail in importedPortfolio.Details.Distinct(d => d.Symbol))
                 if (Symbol.GetEntity(EntityContext, detail.Symbol) == null)
                     EntityContext.Symbols.AddObject(new Symbol { ID = detail.Symbol, Description = detail.Description, LastQuote = detail.LastQuote, LastDate = detail.LastDate });
             foreach (var detail in importedPortfolio.Details)
