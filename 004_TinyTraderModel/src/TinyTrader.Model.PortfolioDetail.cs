@@ -327,13 +327,17 @@ namespace TinyTrader.Model
         public DateTime? LastDate => Symbol == null ? null : Symbol.LastDate;
         public double? LastQuote => Symbol == null ? null : Symbol.LastQuote;
 		/// <summary>
-		/// Current value: quantity at the last quote (0 while the symbol has no quote).
+		/// Rate from the holding's currency to the base currency, set by the view model; not stored (1 until it is set).
 		/// </summary>
-        public double TotalBaseCurrency => Quantity * LastQuote.GetValueOrDefault();
+        public double ExchangeRate { get; set; } = 1;
 		/// <summary>
-		/// What the holding cost: quantity at the purchase price, plus commissions and taxes.
+		/// Current value in the base currency: quantity at the last quote (0 while the symbol has no quote).
 		/// </summary>
-        public double TotalInitialBaseCurrency => Quantity * Price + Commissions + Taxes;
+        public double TotalBaseCurrency => Quantity * LastQuote.GetValueOrDefault() * ExchangeRate;
+		/// <summary>
+		/// What the holding cost in the base currency: quantity at the purchase price, plus commissions and taxes.
+		/// </summary>
+        public double TotalInitialBaseCurrency => (Quantity * Price + Commissions + Taxes) * ExchangeRate;
         public double BalanceBaseCurrency => TotalBaseCurrency - TotalInitialBaseCurrency;
         #endregion
     }

@@ -311,6 +311,7 @@ namespace TinyTrader.ViewModel {
                 });
                 // If the database action does not run its body, details stays null and this line
                 // throws.
+                details.ForEach(d => d.ExchangeRate = GetExchangeRate(d.Currency));
                 details.ForEach(_selectedPortfolioDetails.Add);
                 return _selectedPortfolioDetails;
             }

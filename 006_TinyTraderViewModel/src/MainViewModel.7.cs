@@ -53,6 +53,7 @@ namespace TinyTrader.ViewModel
     private void UpdatePortfolioExchangeRates()
     {
       _availablePortfolios = (from w in EntityContext.Portfolios orderby w.Description select w).ToList();
+      _availablePortfolios.SelectMany(p => p.PortfolioDetails).ToList().ForEach(d => d.ExchangeRate = GetExchangeRate(d.Currency));
       _availablePortfolios.ForEach(p => p.BaseCurrency = SelectedCurrency.ToString());
     }
     #endregion MVVM

@@ -73,11 +73,17 @@ namespace TinyTrader.Tests
             eni.Taxes = 1;
             portfolio.PortfolioDetails.Add(eni);
             portfolio.PortfolioDetails.Add(Detail("AAPL", 2, 37, 30, DateTime.Today));
+            // A holding in another currency, converted with the rate the view model sets.
+            PortfolioDetail msft = Detail("MSFT", 10, 40, 40.5, DateTime.Today);
+            msft.ExchangeRate = 0.7265;
+            portfolio.PortfolioDetails.Add(msft);
 
-            Assert.Equal(210, portfolio.TotalBaseCurrency, 6);
-            Assert.Equal(200, portfolio.TotalInitialBaseCurrency, 6);
-            Assert.Equal(10, portfolio.Balance, 6);
-            Assert.Equal(5, portfolio.VarPercent, 6);
+            Assert.Equal(294.23, msft.TotalBaseCurrency, 2);
+            Assert.Equal(290.60, msft.TotalInitialBaseCurrency, 2);
+            Assert.Equal(210 + 294.2325, portfolio.TotalBaseCurrency, 6);
+            Assert.Equal(200 + 290.6, portfolio.TotalInitialBaseCurrency, 6);
+            Assert.Equal(13.6325, portfolio.Balance, 6);
+            Assert.Equal(13.6325 / 490.6 * 100, portfolio.VarPercent, 6);
 
             var gift = new Portfolio();
             gift.PortfolioDetails.Add(Detail("ENI.MI", 3, 0, 4, DateTime.Today));
