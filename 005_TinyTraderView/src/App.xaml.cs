@@ -51,7 +51,7 @@ namespace TinyTrader.View
         /// </summary>
         private void AppDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
-            CommonDialogs.GestioneErrore(MainWindow, e.Exception);
+            CommonDialogs.GestioneErrore(MainWindow, e.Exception.GetBaseException());
             e.Handled = true;
         }
     }
