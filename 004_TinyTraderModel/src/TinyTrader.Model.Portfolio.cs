@@ -162,15 +162,6 @@ namespace TinyTrader.Model
             return new Portfolio();
         }
 
-		/// <summary>
-		/// All portfolios, as a query the caller can still filter and sort.
-		/// </summary>
-        public static IQueryable<Portfolio> GetPortfolios(TinyTraderContext context)
-        {
-            if (context == null) throw new ArgumentNullException("context");
-            return context.Portfolios;
-        }
-
 	    #region BaseCurrency
 		public String BaseCurrency
         {

@@ -36,6 +36,7 @@ namespace TinyTrader.ViewModel
     using Path = System.IO.Path;
     using TALRETRA.CustomControls.WPF;
     using System.Security.Cryptography;
+    using QuoteData = TALRETRA.YahooHelper.Finance.Finance.QuoteData;
 
     #endregion
 
@@ -81,6 +82,24 @@ namespace TinyTrader.ViewModel
                 }
             });
             return newPtf;
+        }
+
+        /// <summary>
+        /// Stores an imported portfolio with its holdings; ImportMultiplePortfolios calls it inside
+        /// DBAction. The quoted symbols are stored first with their downloaded data, and a symbol
+        /// the quote server did not answer for is added from the imported description, price and
+        /// date, so every holding finds its symbol row.
+        /// </summary>
+        private void AddPortfolio(Portfolio portfolio, QuoteData[] quotes, ImportedPortfolio importedPortfolio)
+        {
+            UpdateSymbolsOnDB(quotes.Distinct(q => q.ID));
+            foreach (var detail in importedPortfolio.Details.Distinct(d => d.Symbol))
+                if (Symbol.GetEntity(EntityContext, detail.Symbol) == null)
+                    EntityContext.Symbols.AddObject(new Symbol { ID = detail.Symbol, Description = detail.Description, LastQuote = detail.LastQuote, LastDate = detail.LastDate });
+            foreach (var detail in importedPortfolio.Details)
+                portfolio.PortfolioDetails.Add(new PortfolioDetail { SymbolID = detail.Symbol, Price = detail.Price, PurchaseDate = detail.PurchaseDate, Quantity = detail.Quantity });
+            EntityContext.Portfolios.AddObject(portfolio);
+            PersistEntityChanges();
         }
 
         public Portfolio ImportPortfolioFromXML(string xmlFilePath)
@@ -141,20 +160,20 @@ namespace TinyTrader.ViewModel
             {
                 try
                 {
-                switch (portfolioType)
-                {
-                    case ImportedPortfolioType.Binary:
-                        ImportPortfolioFromBinaryFile(dlg.FileName);
-                        break;
+                    switch (portfolioType)
+                    {
+                        case ImportedPortfolioType.Binary:
+                            ImportPortfolioFromBinaryFile(dlg.FileName);
+                            break;
 
-                    case ImportedPortfolioType.XML:
-                        ImportPortfolioFromXML(dlg.FileName);
-                        break;
+                        case ImportedPortfolioType.XML:
+                            ImportPortfolioFromXML(dlg.FileName);
+                            break;
 
-                    case ImportedPortfolioType.Ezquote:
-                        ImportPortfoliosFromEzquoteMdb(dlg.FileName);
-                        break;
-                }
+                        case ImportedPortfolioType.Ezquote:
+                            ImportPortfoliosFromEzquoteMdb(dlg.FileName);
+                            break;
+                    }
                 }
                 catch (Exception exception)
                 {

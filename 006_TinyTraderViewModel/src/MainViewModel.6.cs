@@ -234,6 +234,7 @@ namespace TinyTrader.ViewModel
                     try
                     {
                         Busy = true;
+                        ResetDownloadErrors();
                         // The stopwatch is restarted here to time this batch.
                         _stopWatch.Restart();
 

@@ -9,11 +9,11 @@ using System.Windows.Forms;
 
 namespace Microsoft.Reporting.WinForms
 {
-    public enum ProcessingMode { Local, Remote }
+    public enum ProcessingMode { Local }
 
-    public enum DisplayMode { Normal, PrintLayout }
+    public enum DisplayMode { PrintLayout }
 
-    public enum ZoomMode { FullPage, PageWidth, Percent }
+    public enum ZoomMode { FullPage }
 
     public class ReportViewer : Control
     {
@@ -30,7 +30,6 @@ namespace Microsoft.Reporting.WinForms
         public ProcessingMode ProcessingMode { get; set; }
         public bool DocumentMapCollapsed { get; set; }
         public ZoomMode ZoomMode { get; set; }
-        public DisplayMode DisplayMode { get; private set; }
 
         /// <summary>Drops the loaded report and what was rendered from it.</summary>
         public void Reset()
@@ -42,7 +41,6 @@ namespace Microsoft.Reporting.WinForms
 
         public void SetDisplayMode(DisplayMode mode)
         {
-            DisplayMode = mode;
         }
 
         public PageSettings GetPageSettings()

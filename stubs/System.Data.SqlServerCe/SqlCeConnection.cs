@@ -8,10 +8,7 @@ namespace System.Data.SqlServerCe
     {
         public SqlCeConnection(string connectionString)
         {
-            ConnectionString = connectionString;
         }
-
-        public string ConnectionString { get; private set; }
 
         public SqlCeCommand CreateCommand()
         {

@@ -23,14 +23,21 @@ namespace TinyTrader.Tests
             return HtmlUtilities.RenderControlToStringBuilder(control).ToString();
         }
 
+        private static void AssertInOrder(string html, string first, string second)
+        {
+            Assert.Contains(first, html);
+            Assert.Contains(second, html);
+            Assert.True(html.IndexOf(first) < html.IndexOf(second), first + " before " + second);
+        }
+
         [Fact]
         public void StackedLayoutListsColumnsAsHeadersAndRowsInOrder()
         {
             string html = Render(HtmlUtilities.DataSetToHtml("p", TwoRowSet()));
 
             Assert.Contains("Titoli", html);
-            Assert.True(html.IndexOf("Symbol") < html.IndexOf("Price"));
-            Assert.True(html.IndexOf("ENI.MI") < html.IndexOf("A&lt;B"));
+            AssertInOrder(html, "Symbol", "Price");
+            AssertInOrder(html, "ENI.MI", "A&lt;B");
             Assert.Contains(12.3456.ToString("F"), html);
         }
 
@@ -47,8 +54,8 @@ namespace TinyTrader.Tests
             Assert.Equal("A<B", flipped.Rows[0][2]);
             Assert.Equal("Price", flipped.Rows[1][0]);
             Assert.Contains("EntitaTitolo", html);
-            Assert.True(html.IndexOf("ENI.MI") < html.IndexOf("A&lt;B"));
-            Assert.True(html.IndexOf("A&lt;B") < html.IndexOf(12.3456.ToString("F")));
+            AssertInOrder(html, "ENI.MI", "A&lt;B");
+            AssertInOrder(html, "A&lt;B", 12.3456.ToString("F"));
         }
     }
 }

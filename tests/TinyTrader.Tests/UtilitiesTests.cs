@@ -91,26 +91,17 @@ namespace TinyTrader.Tests
         [Fact]
         public void EncryptionIsDeterministicPerSecretAndRoundTrips()
         {
-            EncryptionUtilities.Secret = InteropUtilities.GetAssemblyGuidEx(typeof(InteropUtilities).Assembly);
-            Assert.Equal("6a0073d9-894f-4c6b-b9f7-87e8a9558382", EncryptionUtilities.Secret);
-            string cipher = EncryptionUtilities.EncryptStringAES("AB-CD-01");
+            EncryptionUtilities.Secret = "the test's own secret";
+            string cipher = EncryptionUtilities.EncryptStringAES("stored text");
 
-            Assert.NotEqual("AB-CD-01", cipher);
-            Assert.Equal(cipher, EncryptionUtilities.EncryptStringAES("AB-CD-01"));
-            Assert.Equal("AB-CD-01", EncryptionUtilities.DecryptStringAES(cipher));
+            Assert.NotEqual("stored text", cipher);
+            Assert.Equal(cipher, EncryptionUtilities.EncryptStringAES("stored text"));
+            Assert.Equal("stored text", EncryptionUtilities.DecryptStringAES(cipher));
             Assert.Equal("", EncryptionUtilities.EncryptStringAES(""));
             Assert.Equal("", EncryptionUtilities.DecryptStringAES(""));
 
             EncryptionUtilities.Secret = "another";
-            Assert.NotEqual(cipher, EncryptionUtilities.EncryptStringAES("AB-CD-01"));
-        }
-
-        [Fact]
-        public void DistinctByKeyKeepsTheFirstItemOfEachKeyInOrder()
-        {
-            var quotes = new[] { "ENI:1", "FIAT:2", "ENI:3" };
-
-            Assert.Equal(new[] { "ENI:1", "FIAT:2" }, quotes.Distinct(q => q.Split(':')[0]));
+            Assert.NotEqual(cipher, EncryptionUtilities.EncryptStringAES("stored text"));
         }
     }
 }

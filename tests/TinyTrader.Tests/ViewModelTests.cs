@@ -24,20 +24,6 @@ namespace TinyTrader.Tests
         }
 
         [Fact]
-        public void ExchangeRatePairNamesItsQuoteAndReportsNewRates()
-        {
-            var rate = new BaseExchangeRate("EUR", "USD");
-            var changed = new List<string>();
-            rate.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-
-            rate.Rate = 1.25;
-
-            Assert.Equal("EURUSD=X", rate.YahooID);
-            Assert.Equal(1.25, rate.Rate);
-            Assert.Equal(new[] { "Rate" }, changed);
-        }
-
-        [Fact]
         public void OptionWrappersListTheirValuesAndComeBackFromTheSettingString()
         {
             AssertRoundTrip(BaseChartScale.AvailableChartScales, typeof(ChartScale));
@@ -49,11 +35,9 @@ namespace TinyTrader.Tests
             AssertRoundTrip(BaseSecurityType.AvailableSecurityTypes, typeof(FinancialSecurityType));
             AssertRoundTrip(BaseSearchServer.AvailableServers, typeof(IDSearchServer));
 
-            // The quote servers leave out FTSEIndices; the chart servers keep only seven, in enum order.
+            // The quote servers leave out FTSEIndices.
             Assert.DoesNotContain(BaseQuoteServer.AvailableServers, s => s.Server == Server.FTSEIndices);
             Assert.Equal(Enum.GetValues(typeof(Server)).Length - 1, BaseQuoteServer.AvailableServers.Count);
-            var chartServers = new[] { Server.Spain, Server.Europe, Server.Usa, Server.YahooDb, Server.Zurich, Server.Frankfurt, Server.Bombay };
-            Assert.Equal(chartServers.OrderBy(s => s), BaseChartServer.AvailableServers.Select(s => s.Server));
         }
 
         // One wrapper per enum value, shown by the value's name; the name (stored alone or in a

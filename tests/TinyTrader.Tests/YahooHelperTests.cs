@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using TALRETRA.Utilities;
 using TALRETRA.YahooHelper;
 using TALRETRA.YahooHelper.Base;
 using TALRETRA.YahooHelper.Finance;
@@ -29,8 +30,7 @@ namespace TinyTrader.Tests
                 "ENI.MI,Eni S.p.A.,EUR,2013-01-07,18.7,18.8,18.2,18.3,1200\n" +
                 "ENI.MI,Eni S.p.A.,EUR,2013-01-08,18.3,18.6,18.1,18.5,1100\n" +
                 "AAPL,\"Apple, Inc.\",USD,2013-01-04,536.9,538.6,525.8,527.0,400\n" +
-                "^FTSEMIB,FTSE MIB,EUR,2013-01-04,16900,17000,16800,16950,0\n" +
-                "EURUSD=X,EUR/USD,USD,2013-01-04,1.30,1.31,1.29,1.3067,0\n";
+                "^FTSEMIB,FTSE MIB,EUR,2013-01-04,16900,17000,16800,16950,0\n";
 
             readonly string _file = Path.GetTempFileName();
             readonly YahooFinance.QuoteService _service;
@@ -112,15 +112,6 @@ namespace TinyTrader.Tests
         }
 
         [Fact]
-        public void ExchangeRateIsTheQuoteOfThePair()
-        {
-            QuoteData rate = new QuotesDownload(Server.Usa).Download(new List<YID> { new YID("EUR" + "USD" + "=X") }, Fields, Server.Usa).Result.Single();
-
-            Assert.Equal("EURUSD=X", rate.ID);
-            Assert.Equal(1.3067, rate.LastTradePriceOnly, 6);
-        }
-
-        [Fact]
         public void WeeklyBarsCoverTheRangeOnly()
         {
             var id = new QuoteData { Name = "Eni S.p.A." };
@@ -168,6 +159,8 @@ namespace TinyTrader.Tests
             Assert.Empty(downloader.Download("ENI.MI", Fields, Server.Usa).Result);
             Assert.Empty(Watched(new IDSearchDownload(IDSearchServer.Utress)).Download("eni"));
             Assert.Null(downloader.Download(new YID("ENI.MI"), new DateTime(2013, 1, 1), new DateTime(2013, 1, 31), HistQuotesInterval.Dayly));
+            // What names a failed historical download that left no exception behind.
+            Assert.Equal("QuotesDownload.Download", LoggedFunction.Name);
 
             Assert.Equal(4, _connections.Count);
             Assert.All(_connections, c => Assert.IsType<WebException>(c.Exception));

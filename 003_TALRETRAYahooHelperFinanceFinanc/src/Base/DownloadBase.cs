@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Runtime.CompilerServices;
 using System.Text;
+using TALRETRA.Utilities;
 
 namespace TALRETRA.YahooHelper.Base {
     /// <summary>
@@ -16,9 +18,11 @@ namespace TALRETRA.YahooHelper.Base {
 
         /// <summary>
         /// Downloads the address and reads the answer. A failure of either is recorded in
-        /// CallResults, given back in error, and gives null.
+        /// CallResults, given back in error, and gives null. LoggedFunction names the download
+        /// that was called (e.g. QuotesDownload.Download).
         /// </summary>
-        protected T Download<T>(string url, Func<byte[], T> read, out Exception error) where T : class {
+        protected T Download<T>(string url, Func<byte[], T> read, out Exception error, [CallerMemberName] string function = null) where T : class {
+            LoggedFunction.Name = GetType().Name + "." + function;
             T result = null;
             error = null;
             try {
