@@ -37,7 +37,7 @@ namespace TinyTrader.View
         {
             InitializeComponent();
             // The view-model hooks are attached only when InitializeComponent left a DataContext.
-            // Message registration happens either way.
+            // The splash-closing handler and message registration are attached either way.
             var main = (MainViewModel) DataContext;
             if (main != null)
             {
@@ -45,8 +45,8 @@ namespace TinyTrader.View
                 // Added before this window's own handler, so the view model's SourceInitialized
                 // work runs before the splash screen starts closing.
                 SourceInitialized += main.MainWindowSourceInitialized;
-                SourceInitialized += MainWindowSourceInitialized;
             }
+            SourceInitialized += MainWindowSourceInitialized;
             RegistraRicezioneMessaggi();
         }
 
