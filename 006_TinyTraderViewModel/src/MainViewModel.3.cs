@@ -117,7 +117,7 @@ namespace TinyTrader.ViewModel
         {
             using (var fileStream = new FileStream(tpfPath, FileMode.Open))
             {
-                var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new PortfolioSerializationBinder() };
                 var detachedPortfolio = formatter.Deserialize(fileStream) as Portfolio;
                 if (detachedPortfolio == null) throw new Exception(Properties.Resources.InvalidFile);
                 var importedPortfolio = GetImportedPortfolio(detachedPortfolio);
@@ -670,6 +670,7 @@ namespace TinyTrader.ViewModel
             if (Busy)
                 Messenger.Default.Send(new DialogMessage(Properties.Resources.TinyTraderIsBusy,
                                                          result => e.Cancel = result == MessageBoxResult.No));
+            if (e.Cancel) return;
 
             var win = sender as Window;
             if (win == null) return;

@@ -637,7 +637,7 @@ namespace TinyTrader.ViewModel
         public object AddToPortfolioGroupHeader { get { return Properties.Resources.AddToPortfolioHeader; } }
         public object AddAlertGroupHeader { get { return Properties.Resources.AddAlertGroupHeader; } }
         
-        public string GoogleCustomSearchUrlFormatString { get { return @"http://www.google.com/cse?q={0}&amp;cx=YOUR_SEARCH_ENGINE_ID"; } }
+        public string GoogleCustomSearchUrlFormatString { get { return @"http://www.google.com/cse?q={0}&cx=YOUR_SEARCH_ENGINE_ID"; } }
 
         #endregion
 

@@ -290,6 +290,7 @@ namespace TinyTrader.ViewModel
                                         }
                                     }
                                 }
+                                else hasError = true;
 
                             }
                             while (hasError && tryNumber++ <= ERR_RETRIES);

@@ -53,24 +53,30 @@ namespace TinyTrader.ViewModel
             // The first symbol that returns a result clears the previous grid contents. Later
             // symbols append to it. Symbols with no result never trigger the clear.
             var append = false;
+            // The dates, server and interval are dependency properties of the UI thread, so they
+            // are read there, once for the whole batch.
+            DateTime startDate = DateTime.MinValue, endDate = DateTime.MinValue;
+            QuoteServer quoteServer = null;
+            HistQuotesInterval interval = default(HistQuotesInterval);
 
             try
             {
+                UIAction(() => { startDate = HistoricalDataStartDate; endDate = HistoricalDataEndDate; quoteServer = SelectedQuoteServer; interval = SelectedHistoricalDataInterval.HistQuotesInterval; });
                 // Checked before anything is reset, so an invalid range leaves the earlier results
                 // and errors on screen. The exception is reported through the messenger like any
                 // download failure.
-                if (HistoricalDataStartDate > HistoricalDataEndDate) throw new Exception(Properties.Resources.StartDateGreaterThanEndDate);
+                if (startDate > endDate) throw new Exception(Properties.Resources.StartDateGreaterThanEndDate);
 
                 // The error list covers only this batch.
                 ResetDownloadErrors();
 
                 foreach (var quoteData in symbols)
                 {
-                    var response = SelectedQuoteServer.HistQuotesDownloader.Download(
+                    var response = quoteServer.HistQuotesDownloader.Download(
                         quoteData,
-                        HistoricalDataStartDate,
-                        HistoricalDataEndDate,
-                        SelectedHistoricalDataInterval.HistQuotesInterval);
+                        startDate,
+                        endDate,
+                        interval);
 
                     // A null result skips the symbol completely, including recording its
                     // connection error. Only symbols that returned data can add to DownloadErrors.
@@ -115,6 +121,11 @@ namespace TinyTrader.ViewModel
                 RaisePropertyChanged("DownloadErrors");
             }
 
+            // The interval is a dependency property: this runs on the download thread, so it is
+            // read on the UI thread.
+            string interval = null;
+            UIAction(() => interval = SelectedHistoricalDataInterval.HistQuotesInterval.ToString());
+
             // The result is a sequence of chains. They are flattened so every bar from every chain
             // becomes one row.
             foreach (var histData in response.Result.SelectMany(chain => chain))
@@ -123,7 +134,7 @@ namespace TinyTrader.ViewModel
                 histData.Name = quoteData.Name;
                 // Every row is stamped with the interval selected now, not the one stored in the
                 // response.
-                histData.Interval = SelectedHistoricalDataInterval.HistQuotesInterval.ToString();
+                histData.Interval = interval;
 
                 HistQuoteData.Add(histData);
                 RaisePropertyChanged("HistQuoteData");
@@ -451,6 +462,8 @@ namespace TinyTrader.ViewModel
             this.IsGfxUpdateRequired = false;
         }
 
+        private static bool _languageMetadataOverridden;
+
         private void ApplyCultureInfo(CultureInfo value)
         {
             // A null culture is ignored and the current one is kept.
@@ -459,11 +472,13 @@ namespace TinyTrader.ViewModel
                 Thread.CurrentThread.CurrentCulture = value;
                 Thread.CurrentThread.CurrentUICulture = value;
                 // Sets the default Language for all FrameworkElements so bindings format numbers
-                // and dates in the new culture.
-                FrameworkElement.LanguageProperty.OverrideMetadata(
+                // and dates in the new culture. Metadata can be overridden only once per type, so
+                // a later change of culture keeps the first default instead of throwing.
+                if (!_languageMetadataOverridden) FrameworkElement.LanguageProperty.OverrideMetadata(
                     typeof(FrameworkElement),
                     new FrameworkPropertyMetadata(
                         System.Windows.Markup.XmlLanguage.GetLanguage(value.IetfLanguageTag)));
+                _languageMetadataOverridden = true;
 
                 // These labels and views are rebuilt so resource strings and formatting pick up
                 // the new culture.
