@@ -134,7 +134,7 @@ namespace TinyTrader.Model
 		/// <summary>
 		/// Gets one entity from the context based on the PK.
 		/// </summary>
-		/// <param name="context">An instance of TinyTraderEntityContainer.</param>
+		/// <param name="context">An instance of TinyTraderContext.</param>
 		/// <returns>An instance of Portfolio.</returns>
         public static Portfolio GetEntity(TinyTraderContext context, int id)
         {

@@ -8,9 +8,6 @@ namespace TALRETRA.CustomControls.WPF.CustomDialog
 {
     public static class CommonDialogs
     {
-        //
-        // Summary:
-        //     Represents the line feed character ('\n').
         private const string NEWLINE = "\n";
 
         private static string AppName()

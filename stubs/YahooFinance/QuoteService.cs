@@ -2,7 +2,7 @@
 // (/d/quotes.csv), the historical table CSV (/table.csv), the symbol suggestions (/autoc) and the
 // chart images (/z) that TALRETRA.YahooHelper asks for. It answers from a CSV price file with the
 // columns Symbol,Name,Currency,Date,Open,High,Low,Close,Volume (one line per symbol and day).
-// Charts are drawn blank: it is a renderer. Usage: YahooFinance <port> <price file>
+// Charts are drawn blank. Usage: YahooFinance <port> <price file>
 using System;
 using System.Collections.Generic;
 using System.Globalization;
