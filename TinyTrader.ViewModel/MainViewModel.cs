@@ -97,54 +97,6 @@ namespace TinyTrader.ViewModel
 		private string _statusText;
 		private DateTime _lastUpdateTime;
 
-		private RelayCommand _command01;
-		private RelayCommand _command02;
-		private RelayCommand _command03;
-		private RelayCommand _command04;
-		private RelayCommand _command05;
-		private RelayCommand _command06;
-		private RelayCommand<string> _stringCommand01;
-		private RelayCommand<YID> _symbolCommand01;
-		private RelayCommand<YID> _symbolCommand02;
-		private RelayCommand _command07;
-		private RelayCommand _command08;
-		private RelayCommand _command09;
-		private RelayCommand<WatchList> _watchListCommand01;
-		private RelayCommand _command10;
-		private RelayCommand _command11;
-		private RelayCommand _command12;
-		private RelayCommand _command13;
-		private RelayCommand _command14;
-		private RelayCommand _command15;
-		private RelayCommand _command16;
-		private RelayCommand _command17;
-		private RelayCommand _command18;
-		private RelayCommand _command19;
-		private RelayCommand _command20;
-		private RelayCommand _command21;
-		private RelayCommand _command22;
-		private RelayCommand _command23;
-		private RelayCommand _command24;
-		private RelayCommand<TALRETRA.CustomControls.WPF.CustomWebBrowser.Favorite> _favoriteCommand01;
-		private RelayCommand _command25;
-		private RelayCommand _command26;
-		private RelayCommand _command27;
-		private RelayCommand _command28;
-		private RelayCommand _command29;
-		private RelayCommand _command30;
-		private RelayCommand _command31;
-		private RelayCommand _command32;
-		private RelayCommand<PortfolioDetail> _portfolioDetailCommand01;
-		private RelayCommand _command33;
-		private RelayCommand _command34;
-		private RelayCommand<PortfolioDetail> _portfolioDetailCommand02;
-		private RelayCommand<PortfolioDetail> _portfolioDetailCommand03;
-		private RelayCommand<Alert> _alertCommand01;
-		private RelayCommand<Alert> _alertCommand02;
-		private RelayCommand<Alert> _alertCommand03;
-		private RelayCommand<Alert> _alertCommand04;
-		private RelayCommand<object> _objectCommand01;
-
 		//proprietà tabMain
 		public TinyTraderContext EntityContext
 		{ get { return _entityContext; } private set { _entityContext = value; } }
