@@ -104,8 +104,8 @@ namespace TinyTrader.ViewModel
 
         public Portfolio ImportPortfolioFromXML(string xmlFilePath)
         {
-            var tmp = File.ReadAllText(xmlFilePath);
-            using (var ds = tmp.DeSerializeFromXml<DataSet>())
+            var xml = File.ReadAllText(xmlFilePath);
+            using (var ds = xml.DeSerializeFromXml<DataSet>())
             {
                 if (ds == null) throw new Exception(Properties.Resources.InvalidFile);
                 var importedPortfolio = GetImportedPortfolio(ds);
@@ -383,8 +383,7 @@ namespace TinyTrader.ViewModel
 
                     foreach (var str in strArray)
                     {
-                        var tmpVal = str;
-                        var ti = BaseChartTechnicalIndicators.FirstOrDefault(t => t.ToString() == tmpVal);
+                        var ti = BaseChartTechnicalIndicators.FirstOrDefault(t => t.ToString() == str);
                         if (ti == null) continue;
                         _selectedChartTechnicalIndicators.Add(ti);
                     }
@@ -412,10 +411,9 @@ namespace TinyTrader.ViewModel
                     
                     foreach (var str in strArray)
                     {
-                        var tmpVal = str;
-                        var ti = BaseChartMovingAverages.FirstOrDefault(t => t.ToString() == tmpVal);
-                        if (ti == null) continue;
-                        _selectedChartMovingAverages.Add(ti);
+                        var movingAverage = BaseChartMovingAverages.FirstOrDefault(t => t.ToString() == str);
+                        if (movingAverage == null) continue;
+                        _selectedChartMovingAverages.Add(movingAverage);
                     }
                 }
                 return _selectedChartMovingAverages;
@@ -424,7 +422,7 @@ namespace TinyTrader.ViewModel
 
         private void SelectedChartMovingAveragesCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            var strs = _selectedChartMovingAverages.Select(ti => ti.ToString()).ToArray();
+            var strs = _selectedChartMovingAverages.Select(ma => ma.ToString()).ToArray();
             Properties.Settings.Default.ChartMovingAverages = String.Join(",", strs);
             UpdateChart();
         }
@@ -445,7 +443,7 @@ namespace TinyTrader.ViewModel
 
         private void AlertTick(int counter)
         {
-            if (!counter.IsMultipleOf(5)) return;
+            if (!counter.IsMultipleOf(ALERTINTERVAL)) return;
 
             if (IsStopLoss && PlayAlertSound) SystemSounds.Beep.Play();
             else if (IsTakeProfit && PlayAlertSound) SystemSounds.Asterisk.Play();
@@ -487,8 +485,8 @@ namespace TinyTrader.ViewModel
             get
             {
                 if (string.IsNullOrWhiteSpace(Properties.Settings.Default.GridAlertsDisplayIndexes)) return null;
-                var arr = Properties.Settings.Default.GridAlertsDisplayIndexes.Split(new[] { ',' });
-                return arr.Select(str => str.ParseValue<int>()).ToArray();
+                var numbers = Properties.Settings.Default.GridAlertsDisplayIndexes.Split(new[] { ',' });
+                return numbers.Select(str => str.ParseValue<int>()).ToArray();
             }
             set
             {
@@ -590,8 +588,8 @@ namespace TinyTrader.ViewModel
             if (symbol == null) return;
 
             var symbolID = String.Empty;
-            var trader = symbol as PortfolioDetail;
-            if (trader != null) symbolID = trader.SymbolIDToUpper;
+            var portfolioDetail = symbol as PortfolioDetail;
+            if (portfolioDetail != null) symbolID = portfolioDetail.SymbolIDToUpper;
             var quote = symbol as TALRETRA.YahooHelper.Finance.Finance.QuoteData;
             if (quote != null) symbolID = quote.ToTrimmedString().ToUpper();
             if (String.IsNullOrWhiteSpace(symbolID)) return;
@@ -624,8 +622,8 @@ namespace TinyTrader.ViewModel
             if (symbol == null) return false;
 
             var symbolID = String.Empty;
-            var trader = symbol as PortfolioDetail;
-            if (trader != null) symbolID = trader.SymbolIDToUpper;
+            var portfolioDetail = symbol as PortfolioDetail;
+            if (portfolioDetail != null) symbolID = portfolioDetail.SymbolIDToUpper;
             var quote = symbol as TALRETRA.YahooHelper.Finance.Finance.QuoteData;
             if (quote != null) symbolID = quote.ToTrimmedString().ToUpper();
 
@@ -674,11 +672,11 @@ namespace TinyTrader.ViewModel
 
             var win = sender as Window;
             if (win == null) return;
-            var hwndSource = new WindowInteropHelper(win);
-            if (hwndSource.Handle.ToInt32() != 0)
+            var interopHelper = new WindowInteropHelper(win);
+            if (interopHelper.Handle.ToInt32() != 0)
             {
                 SaveWatchListToSettings();
-                Properties.Settings.Default.MainWindowPlacement = hwndSource.Handle.GetPlacement();
+                Properties.Settings.Default.MainWindowPlacement = interopHelper.Handle.GetPlacement();
                 Properties.Settings.Default.Save();
             }
             StopTimers();
@@ -688,9 +686,9 @@ namespace TinyTrader.ViewModel
         {
             var win = sender as Window;
             if (win == null) return;
-            var hwndSource = new WindowInteropHelper(win);
-            if (hwndSource.Handle.ToInt32() != 0)
-                hwndSource.Handle.SetPlacement(Properties.Settings.Default.MainWindowPlacement);
+            var interopHelper = new WindowInteropHelper(win);
+            if (interopHelper.Handle.ToInt32() != 0)
+                interopHelper.Handle.SetPlacement(Properties.Settings.Default.MainWindowPlacement);
 
             Messenger.Default.Send(SelectedTheme);
 

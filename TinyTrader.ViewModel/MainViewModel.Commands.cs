@@ -190,7 +190,7 @@ namespace TinyTrader.ViewModel
         /// </summary>
         private void AccountDetails()
         {
-            NewThreadAction(new Action(() =>
+            NewThreadAction(() =>
             {
                 try
                 {
@@ -246,7 +246,7 @@ namespace TinyTrader.ViewModel
                     UIAction(CommandManager.InvalidateRequerySuggested);
                 }
 
-            }));
+            });
         }
 
         /// <summary>
@@ -330,21 +330,21 @@ namespace TinyTrader.ViewModel
 
         #region WatchList
 
-        private void AddToWatchList(YID par, bool updateValues = true)
+        private void AddToWatchList(YID id, bool updateValues = true)
         {
-            if (par == null) return;
+            if (id == null) return;
             // Before a watch list is loaded there is nowhere to add to, so the call is ignored.
             if (WatchList == null) return;
             // Symbols are unique in the watch list, so adding one that is already present does
             // nothing and raises no change.
-            if (WatchList.Any(yid => Equals(yid.Symbol, par.Symbol))) return;
+            if (WatchList.Any(yid => Equals(yid.Symbol, id.Symbol))) return;
 
-            WatchList.Add(par);
+            WatchList.Add(id);
             if (updateValues)
                 // est es se ejecuta solo cuando el usuario selecciona
                 // un nuevo item para el watchlist
                 // si es un restore entonces no pasa por aca
-                AggiornaElementoWatchList(par);
+                AggiornaElementoWatchList(id);
 
             RaisePropertyChanged("WatchList");
         }
@@ -362,14 +362,14 @@ namespace TinyTrader.ViewModel
         /// </summary>
         private void PerformSearch(string text)
         {
-            NewThreadAction(new Action(() =>
+            NewThreadAction(() =>
             {
                 SearchResults.Clear();
                 // The selected search server gives the symbols whose ticker or name matches the
                 // text; each one is a result the user can add to the watch list.
                 foreach (YID id in SelectedSearchServer.Downloader.Download(text))
                     _searchResults.Add(id);
-            }));
+            });
         }
 
         #endregion // Search

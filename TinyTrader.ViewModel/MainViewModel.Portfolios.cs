@@ -174,7 +174,7 @@ namespace TinyTrader.ViewModel {
                     BaseCurrencies.FirstOrDefault(
                         c => c.Currency.ToString() == Settings.Default.MainCurrency);
                 if (baseCurrency == null) {
-                    baseCurrency = BaseCurrencies.FirstOrDefault(_ => _.Currency == Currency.EUR);
+                    baseCurrency = BaseCurrencies.FirstOrDefault(c => c.Currency == Currency.EUR);
                 }
                 return baseCurrency;
             }
@@ -539,7 +539,7 @@ namespace TinyTrader.ViewModel {
             try {
                 // The property names of this anonymous object become the column names of the
                 // single-row "FieldNames" table that is passed to the print view.
-                var o =
+                var fieldNames =
                     new {
                             PortfolioNameLabel,
                             CurrentValueLabel,
@@ -565,7 +565,7 @@ namespace TinyTrader.ViewModel {
                         TrialVersion,
                         Expired,
                         MainTitle.ToTrimmedString(),
-                        new[] {o}.AsDataTable("FieldNames")));
+                        new[] {fieldNames}.AsDataTable("FieldNames")));
             } finally {
                 Busy = false;
             }
@@ -624,7 +624,7 @@ namespace TinyTrader.ViewModel {
                                                        InitialDirectory = ExportFolder,
                                                        DefaultExt = PORTFOLIOEXTENSION,
                                                        Filter =
-                                                           string.Format("TinyTrader Portfolio|{0}", "*.tpf"),
+                                                           string.Format("TinyTrader Portfolio|*{0}", PORTFOLIOEXTENSION),
                                                        CheckPathExists = true,
                                                        AddExtension = true,
                                                        OverwritePrompt = true,
@@ -665,8 +665,8 @@ namespace TinyTrader.ViewModel {
                 // The order is stored as comma-separated integers; for example, "2,0,1" reads back
                 // as {2, 0, 1}. An empty setting gives null, meaning the default order.
                 if (string.IsNullOrWhiteSpace(Settings.Default.GridPortfolioDetailsDisplayIndexes)) return null;
-                string[] array = Settings.Default.GridPortfolioDetailsDisplayIndexes.Split(',');
-                return array.Select(str => str.ParseValue<int>()).ToArray();
+                string[] numbers = Settings.Default.GridPortfolioDetailsDisplayIndexes.Split(',');
+                return numbers.Select(str => str.ParseValue<int>()).ToArray();
             }
             set {
                 if (value == null) {
@@ -1074,19 +1074,19 @@ namespace TinyTrader.ViewModel {
             // becomes one holding. Symbols are trimmed and upper-cased to match the form used by
             // the database import.
             var portfolio = new ImportedPortfolio(StringUtilities.ToTrimmedString(dataSet.DataSetName));
-            DataTable dataTableParent = dataSet.Tables["Item"];
-            foreach (DataRow parentRow in dataTableParent.Rows) {
+            DataTable dataTableItems = dataSet.Tables["Item"];
+            foreach (DataRow itemRow in dataTableItems.Rows) {
                 portfolio.Details.Add(new ImportedPortfolioDetail {
-                                                                      Description = (string) parentRow["SymbolDescription"],
-                                                                      LastDate = parentRow["LastDate"] as DateTime?,
-                                                                      LastQuote = parentRow["LastQuote"] as double?,
-                                                                      Price = (double) parentRow["Price"],
+                                                                      Description = (string) itemRow["SymbolDescription"],
+                                                                      LastDate = itemRow["LastDate"] as DateTime?,
+                                                                      LastQuote = itemRow["LastQuote"] as double?,
+                                                                      Price = (double) itemRow["Price"],
                                                                       PurchaseDate =
-                                                                          (DateTime) parentRow["PurchaseDate"],
-                                                                      Quantity = (double) parentRow["Quantity"],
+                                                                          (DateTime) itemRow["PurchaseDate"],
+                                                                      Quantity = (double) itemRow["Quantity"],
                                                                       Symbol =
                                                                           StringUtilities.ToTrimmedString(
-                                                                              parentRow["SymbolID"]).ToUpper()
+                                                                              itemRow["SymbolID"]).ToUpper()
                                                                   });
             }
             return portfolio;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data.Objects;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -32,12 +31,12 @@ namespace TinyTrader.ViewModel
         /// <summary>
         /// Conferma la rimozione dalla Watch List, chiedendola all'utente.
         /// </summary>
-        /// <param name="par"></param>
-        private void RemoveFromWatchList(YID par)
+        /// <param name="id"></param>
+        private void RemoveFromWatchList(YID id)
         {
-            if (par == null) return;
+            if (id == null) return;
 
-            string question = string.Format(Resources.ConfirmRemoveFromWatchList, par.DisplayID);
+            string question = string.Format(Resources.ConfirmRemoveFromWatchList, id.DisplayID);
 
             Messenger.Default.Send(new DialogMessage(question, result =>
             {
@@ -45,7 +44,7 @@ namespace TinyTrader.ViewModel
                 {
                     // The entry is removed only after the user answers Yes. A null entry returns
                     // before any question is asked.
-                    WatchList.Remove(par);
+                    WatchList.Remove(id);
                     RaisePropertyChanged("WatchList");
                 }
             }));
@@ -87,8 +86,7 @@ namespace TinyTrader.ViewModel
                 string[] numbers = Settings.Default.WatchListDisplayIndexes.Split(new[] { ',' });
                 // The indexes are stored as comma-separated text. For example, {2, 0, 1} is stored
                 // as "2,0,1" and read back in the same order.
-                int[] result = numbers.Select(str => GenericUtilities.ParseValue<int>(str)).ToArray();
-                return result;
+                return numbers.Select(str => GenericUtilities.ParseValue<int>(str)).ToArray();
             }
 
             set
@@ -184,7 +182,7 @@ namespace TinyTrader.ViewModel
 
         #endregion //Search Server Property
 
-        #region Historiacal Properties
+        #region Historical Properties
 
         #region Structures
 
@@ -304,7 +302,7 @@ namespace TinyTrader.ViewModel
                                 }
 
 
-                                Exception exception = CallResults.LastFaultException ?? (Exception)CallResults.LastNetException;
+                                Exception exception = CallResults.LastFaultException ?? CallResults.LastNetException;
                                 if (exception != null)
                                 {
                                     UIAction(() => DownloadErrors.Add(exception));
@@ -330,7 +328,7 @@ namespace TinyTrader.ViewModel
 
         #endregion //Requests
 
-        #region Histotical Quotes
+        #region Historical Quotes
 
         private void AddToHistQuotes(QuoteData quoteData, HistQuotesResponse response, bool append)
         {
@@ -345,22 +343,22 @@ namespace TinyTrader.ViewModel
                     // Without rows of this symbol the cut-off is the day before the start date.
                     // Otherwise it is the symbol's newest TradingDate already held. Only quotes
                     // strictly later than the cut-off are added, so no trading date is added twice.
-                    DateTime tmpDay = HistoricalDataStartDate.AddDays(-1);
+                    DateTime cutOff = HistoricalDataStartDate.AddDays(-1);
 
                     if (HistQuoteData.Any(x => x.ID == quoteData.ID))
                     {
-                        tmpDay = HistQuoteData.Where(x => x.ID == quoteData.ID).Max(x => x.TradingDate);
+                        cutOff = HistQuoteData.Where(x => x.ID == quoteData.ID).Max(x => x.TradingDate);
                     }
 
                     if (response.Result != null)
                     {
-                        HistQuoteData.AddRange(response.Result.Where(x => x.TradingDate > tmpDay));
+                        HistQuoteData.AddRange(response.Result.Where(x => x.TradingDate > cutOff));
                     }
                 }); //UIAction(() =>
         } //private void AddToHistQuotes(QuoteData quoteData, HistQuotesResponse response, bool append)
 
 
-        #endregion //Histotical Quotes
+        #endregion //Historical Quotes
 
         #region Export MetaStock
 
@@ -515,8 +513,7 @@ namespace TinyTrader.ViewModel
         {
             get
             {
-                BaseHistoricalDataInterval result = _selectedHistoricalDataInterval;
-                if (result != null) return result;
+                if (_selectedHistoricalDataInterval != null) return _selectedHistoricalDataInterval;
 
                 // A saved interval is matched by its ToString text. Without a match the daily
                 // interval is used. The result is cached after the first read.
@@ -538,7 +535,7 @@ namespace TinyTrader.ViewModel
 
         #endregion //Preferences
 
-        #endregion //Historiacal Properties
+        #endregion //Historical Properties
 
         #region Quote Properties
 
@@ -585,11 +582,9 @@ namespace TinyTrader.ViewModel
         {
             get
             {
-                BaseQuoteServer result = _selectedQuoteServer;
-
                 // The quote server falls back from the saved name to the Utress server, and the
                 // choice is cached until it is set again.
-                return result ??
+                return _selectedQuoteServer ??
                        (
                            _selectedQuoteServer = 
                                        BaseQuoteServers.FirstOrDefault(t => t.ToString() == Settings.Default.QuoteServer) ??
@@ -653,8 +648,7 @@ namespace TinyTrader.ViewModel
                 if (string.IsNullOrWhiteSpace(Settings.Default.GridQuotesDisplayIndexes)) return null;
 
                 string[] numbers = Settings.Default.GridQuotesDisplayIndexes.Split(new[] { ',' });
-                int[] result = numbers.Select(str => GenericUtilities.ParseValue<int>(str)).ToArray();
-                return result;
+                return numbers.Select(str => GenericUtilities.ParseValue<int>(str)).ToArray();
             }
 
             set
@@ -834,19 +828,19 @@ namespace TinyTrader.ViewModel
         {
             ExchangeRates.Clear();
 
-            List<YID> watchList = ExchangeRates.Select(e => new YID(e.YahooID)).ToList();
-            if (watchList.Count() == 0) return;
+            List<YID> rateIds = ExchangeRates.Select(e => new YID(e.YahooID)).ToList();
+            if (rateIds.Count() == 0) return;
 
-            QuotesResponse response = SelectedQuoteServer.Downloader.Download(watchList, DefaultQuoteProperties, SelectedQuoteServer.Server);
+            QuotesResponse response = SelectedQuoteServer.Downloader.Download(rateIds, DefaultQuoteProperties, SelectedQuoteServer.Server);
             if (response == null || response.Result == null) return;
 
             foreach (BaseExchangeRate exchangeRate in ExchangeRates)
             {
                 string yahooId = exchangeRate.YahooID;
-                QuoteData x = response.Result.FirstOrDefault(q => q.ID == yahooId);
-                if (x != null)
+                QuoteData quote = response.Result.FirstOrDefault(q => q.ID == yahooId);
+                if (quote != null)
                 {
-                    exchangeRate.Rate = x.LastTradePriceOnly;
+                    exchangeRate.Rate = quote.LastTradePriceOnly;
                 }
             }
 
@@ -1024,12 +1018,12 @@ namespace TinyTrader.ViewModel
             //    <Symbol ID="TI.MI" />
             //    <Symbol ID="UCG.MI" />
             //</Symbols>
-            XmlDocument tmpRtn = new XmlDocument();
-            XmlElement xeSymbols = tmpRtn.CreateElement("Symbols");
-            tmpRtn.AppendChild(xeSymbols);
+            XmlDocument document = new XmlDocument();
+            XmlElement xeSymbols = document.CreateElement("Symbols");
+            document.AppendChild(xeSymbols);
             foreach (YID id in WatchList)
             {
-                XmlElement xeSymbol = tmpRtn.CreateElement("Symbol");
+                XmlElement xeSymbol = document.CreateElement("Symbol");
                 xeSymbol.SetAttribute("ID", id.ID);
                 xeSymbol.SetAttribute("Name", id.Name);
                 // Type is written as its integer value. LoadWatchList reads it back with
@@ -1045,26 +1039,26 @@ namespace TinyTrader.ViewModel
             } //foreach (YID id in WatchList)
 
 
-            Properties.Settings.Default.WatchList = tmpRtn;
+            Properties.Settings.Default.WatchList = document;
         } //public void SaveWatchListToSettings()
 
-        private static string GetAttributeValue(XmlNode node, string nodeName)
+        private static string GetAttributeValue(XmlNode node, string attributeName)
         {
-            return GetAttributeValue(node, nodeName, string.Empty);
+            return GetAttributeValue(node, attributeName, string.Empty);
         }
 
-        private static string GetAttributeValue(XmlNode node, string nodeName, string defaultValue)
+        private static string GetAttributeValue(XmlNode node, string attributeName, string defaultValue)
         {
             if (node == null || node.Attributes == null) return defaultValue;
 
 
-            XmlAttribute attribute = node.Attributes[nodeName];
+            XmlAttribute attribute = node.Attributes[attributeName];
             if (attribute == null) return defaultValue;
 
 
             // An attribute that is blank or whitespace counts as absent and yields the default.
             return string.IsNullOrWhiteSpace(attribute.Value) ? defaultValue : attribute.Value;
-        } //private static string GetAttributeValue(XmlNode node, string nodeName, string defaultValue)
+        } //private static string GetAttributeValue(XmlNode node, string attributeName, string defaultValue)
 
 
         #endregion //Load WatchList
@@ -1139,9 +1133,6 @@ namespace TinyTrader.ViewModel
                         PersistEntityChanges();
                         _availableWatchLists = null;
                         RaisePropertyChanged("AvailableWatchLists");
-
-
-                        RaisePropertyChanged("AvailableWatchLists");
                     });
                 }
             }));
@@ -1153,7 +1144,7 @@ namespace TinyTrader.ViewModel
             // called.
             using (TransactionScope ts = new TransactionScope())
             {
-                ((ObjectContext)EntityContext).SaveChanges();
+                EntityContext.SaveChanges();
                 // When Test is true, Complete is never called, so disposing the scope rolls back
                 // what SaveChanges wrote.
                 if (!Test)

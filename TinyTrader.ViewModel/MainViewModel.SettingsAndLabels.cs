@@ -213,9 +213,8 @@ namespace TinyTrader.ViewModel
                 // Falls back to the default theme when the saved name matches no available theme,
                 // for example after a theme has been removed. This can still return null if no
                 // default-type theme exists.
-                BaseTheme theme = BaseThemes.FirstOrDefault(t => t.Name == Settings.Default.ThemeName) ??
-                               BaseThemes.FirstOrDefault(t => t.Theme == BaseTheme.ThemeType.Default);
-                return theme;
+                return BaseThemes.FirstOrDefault(t => t.Name == Settings.Default.ThemeName) ??
+                       BaseThemes.FirstOrDefault(t => t.Theme == BaseTheme.ThemeType.Default);
             }
             set
             {

@@ -30,7 +30,6 @@ using System.Transactions;
 using TALRETRA.YahooHelper;
 using TALRETRA.YahooHelper.Finance.Support;
 using TALRETRA.YahooHelper.Finance;
-using TALRETRA.Utilities;
 using QuoteData = TALRETRA.YahooHelper.Finance.Finance.QuoteData;
 
 namespace TinyTrader.ViewModel
@@ -112,13 +111,13 @@ namespace TinyTrader.ViewModel
 			if (File.Exists(this.DatabaseFilePath))
 				if (!Test) return;
 
-			using (Stream tipoOperStream = TinyTrader.Model.Utilities.DatabaseTemplateStream)
+			using (Stream templateStream = TinyTrader.Model.Utilities.DatabaseTemplateStream)
 			{
 				// Opening the writer with append false truncates any existing file before the
 				// template bytes are copied in.
 				using (StreamWriter sw = new StreamWriter(this.DatabaseFilePath, false))
 				{
-					tipoOperStream.CopyTo(sw.BaseStream);
+					templateStream.CopyTo(sw.BaseStream);
 				}
 			}
 		}
@@ -182,13 +181,13 @@ namespace TinyTrader.ViewModel
 		{
 			DBAction(true,()=>
 			{
-				foreach (QuoteData dr in quoteData)
+				foreach (QuoteData quote in quoteData)
 				{
 					// Only quotes with a positive last price above a tiny epsilon are stored; NaN
 					// or zero prices leave the saved symbol untouched.
-					if (!Double.IsNaN(dr.LastTradePriceOnly) && dr.LastTradePriceOnly > 0.0000001)
+					if (!Double.IsNaN(quote.LastTradePriceOnly) && quote.LastTradePriceOnly > 0.0000001)
 					{
-						String id = dr.ID;
+						String id = quote.ID;
 						Symbol s = EntityContext.Symbols.FirstOrDefault(p => p.ID == id);
 						// A symbol quoted for the first time gets its row here.
 						if (s == null)
@@ -196,10 +195,10 @@ namespace TinyTrader.ViewModel
 							s = Symbol.CreateSymbol(id);
 							EntityContext.Symbols.AddObject(s);
 						}
-						s.Description = dr.Name;
-						s.Currency = dr.Currency;
-						s.LastQuote = dr.LastTradePriceOnly;
-						s.LastDate = dr.LastTradeDate;
+						s.Description = quote.Name;
+						s.Currency = quote.Currency;
+						s.LastQuote = quote.LastTradePriceOnly;
+						s.LastDate = quote.LastTradeDate;
 					}
 				}
 				// A single save for the whole batch, so one failing row rolls back every update
@@ -230,10 +229,10 @@ namespace TinyTrader.ViewModel
 							// it can repair and compact it, so the context's connection is closed
 							// first.
 							EntityContext.Connection.Close();
-							using (System.Data.SqlServerCe.SqlCeEngine sqlCeReader = new SqlCeEngine(String.Format("Data Source={0};Password={1}", this.DatabaseFilePath, Encoding.ASCII.GetString(Aa))))
+							using (System.Data.SqlServerCe.SqlCeEngine engine = new SqlCeEngine(String.Format("Data Source={0};Password={1}", this.DatabaseFilePath, Encoding.ASCII.GetString(Aa))))
 							{
-								sqlCeReader.Repair(null, RepairOption.RecoverCorruptedRows);
-								sqlCeReader.Compact(null);
+								engine.Repair(null, RepairOption.RecoverCorruptedRows);
+								engine.Compact(null);
 								// The old context's connection was closed above, so a fresh
 								// context is built on the compacted file before any other database
 								// access runs.
