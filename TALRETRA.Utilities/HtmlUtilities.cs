@@ -15,12 +15,12 @@ namespace TALRETRA.Utilities
 	{
 		public static LiteralControl BreakLine
 		{get {return new LiteralControl("<br />");}}
-		public const string NonBreakinSpace = "&nbsp;";
+		public const string NonBreakingSpace = "&nbsp;";
          
 		public static string EmptyStringToNonBreakingSpace(string valore)
 		{ 
 				if(string.IsNullOrEmpty(valore))
-					return NonBreakinSpace;
+					return NonBreakingSpace;
 				else return valore;
 		}
 
@@ -41,7 +41,7 @@ namespace TALRETRA.Utilities
 			if (dataSet == null) throw new ArgumentNullException("dataSet");
 			Panel output = new Panel();
 			output.ID = id;
-			Table t; TableRow trHeader; TableRow trData;DataTable dt;TableCell tableCell;
+			Table t; TableRow trHeader; TableRow trData;TableCell tableCell;
 
 			if (sviluppoVerticale)
 			{
@@ -49,11 +49,10 @@ namespace TALRETRA.Utilities
 				trHeader = GetTableRow(String.Empty, String.Empty);trData =GetTableRow(String.Empty, String.Empty);
 				foreach (DataTable dataTable in dataSet.Tables)
 				{
-					dt = dataTable;
                     trHeader.Cells.Add(
-						GetTableCell(String.Empty, HttpUtility.HtmlEncode(dt.TableName), "EntitaTitolo"));
+						GetTableCell(String.Empty, HttpUtility.HtmlEncode(dataTable.TableName), "EntitaTitolo"));
                     tableCell = GetTableCell(String.Empty, String.Empty, "AlignTop");
-					tableCell.Controls.Add(DataTableToHtml(DataUtilities.FlipDataTable(dt)));
+					tableCell.Controls.Add(DataTableToHtml(DataUtilities.FlipDataTable(dataTable)));
 					trData.Cells.Add( tableCell);
 				}
 			    t.Rows.Add(trHeader);
@@ -64,9 +63,8 @@ namespace TALRETRA.Utilities
 			{
 				foreach (DataTable dataTable in dataSet.Tables)
 				{
-					dt = dataTable;
 					output.Controls.Add(BreakLine);
-					output.Controls.Add(DataTableToHtml(dt));
+					output.Controls.Add(DataTableToHtml(dataTable));
 				}
 			}
 			return output;

@@ -11,9 +11,7 @@ namespace TinyTrader.ViewModel32 {
             // The connection string arrives as one argument with each space written as "§"; this
             // restores the spaces. With no arguments, args[0] throws IndexOutOfRangeException.
             string connectionString = args[0].Replace("§", " ");
-            string dataSet = GetEzquoteDataSet(connectionString);
-
-            Console.Write(dataSet);
+            Console.Write(GetEzquoteDataSet(connectionString));
         }
 
         private static string GetEzquoteDataSet(string connectionString) {

@@ -14,28 +14,27 @@ namespace TALRETRA.CustomControls.WPF.CustomDialog
         {
             // GetEntryAssembly returns null when no managed entry assembly exists, which would
             // throw here.
-            var name = Assembly.GetEntryAssembly().GetName();
-            return name.Name;
+            return Assembly.GetEntryAssembly().GetName().Name;
         }
 
         public static void GestioneErrore(Window owner, Exception ex)
         {
             var message = ex.Message + (ex.InnerException != null ? NEWLINE + ex.InnerException.Message : String.Empty);
-            var exW = ex as WebException;
+            var webException = ex as WebException;
             // Checked as well as the exception itself, so a WebException wrapped one level deep
             // still contributes its response address; deeper nesting is not searched.
             var inner = ex.InnerException as WebException;
             // The outer exception's address wins; the inner one is appended only when the outer
             // has no response, so at most one address is shown, after a blank line.
-            if (exW != null && exW.Response != null) message += NEWLINE + NEWLINE + exW.Response.ResponseUri.AbsoluteUri;
+            if (webException != null && webException.Response != null) message += NEWLINE + NEWLINE + webException.Response.ResponseUri.AbsoluteUri;
             else if (inner != null && inner.Response != null) message += NEWLINE + NEWLINE + inner.Response.ResponseUri.AbsoluteUri;
-            var val = new CustomDialog(AppName(), Properties.Resources.ExceptionDetails, message, MessageBoxButton.OK, MessageBoxResult.OK, MessageBoxImage.Warning)
+            var dialog = new CustomDialog(AppName(), Properties.Resources.ExceptionDetails, message, MessageBoxButton.OK, MessageBoxResult.OK, MessageBoxImage.Warning)
             {
                 AdditionalDetailsText = $"{ex.Message}{NEWLINE}{ex.StackTrace}",
                 FooterIcon = MessageBoxImage.Error,
                 FooterText = String.Format(Properties.Resources.ApplicationException, AppName())
             };
-            val.Show(owner);
+            dialog.Show(owner);
 
         }
 
@@ -43,14 +42,14 @@ namespace TALRETRA.CustomControls.WPF.CustomDialog
         {
             // No is the default result, so dismissing the prompt without choosing does not
             // confirm.
-            var val = new CustomDialog(AppName(), titolo, messaggio, MessageBoxButton.YesNo, MessageBoxResult.No, MessageBoxImage.Question);
-            return val.Show(owner);
+            var dialog = new CustomDialog(AppName(), titolo, messaggio, MessageBoxButton.YesNo, MessageBoxResult.No, MessageBoxImage.Question);
+            return dialog.Show(owner);
         }
 
         public static void Alert(Window owner, String messaggio, String titolo)
         {
-            var val = new CustomDialog(AppName(), titolo, messaggio, MessageBoxButton.OK, MessageBoxResult.OK, MessageBoxImage.Information);
-            val.Show(owner);
+            var dialog = new CustomDialog(AppName(), titolo, messaggio, MessageBoxButton.OK, MessageBoxResult.OK, MessageBoxImage.Information);
+            dialog.Show(owner);
         }
     }
 }
