@@ -229,7 +229,7 @@ namespace TinyTrader.Model {
             get
             {
                 return (Enabled && Symbol != null
-                    && Symbol.LastQuote > 0 && Symbol.LastQuote < TargetPrice && (GreaterThan == false));
+                    && Symbol.LastQuote > 0 && Symbol.LastQuote < TargetPrice && !GreaterThan);
             }
         }
 
@@ -238,7 +238,7 @@ namespace TinyTrader.Model {
             get
             {
                 return (Enabled && Symbol != null
-                    && Symbol.LastQuote > 0 && Symbol.LastQuote > TargetPrice && (GreaterThan == true));
+                    && Symbol.LastQuote > 0 && Symbol.LastQuote > TargetPrice && GreaterThan);
             }
         }
 

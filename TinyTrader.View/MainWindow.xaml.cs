@@ -160,8 +160,7 @@ namespace TinyTrader.View
                                                        Owner = this,
                                                        PortfolioDetail = portfolioDetail
                                                    };
-            bool? showDialog = dialog.ShowDialog();
-            if (showDialog.GetValueOrDefault()) PortfoliosTab.IsSelected = true;
+            if (dialog.ShowDialog().GetValueOrDefault()) PortfoliosTab.IsSelected = true;
         }
 
         /// <summary>
@@ -174,8 +173,7 @@ namespace TinyTrader.View
                                              Owner = this,
                                              Alert = alert
                                          };
-            bool? showDialog = dialog.ShowDialog();
-            if (showDialog.GetValueOrDefault()) PortfoliosTab.IsSelected = true;
+            if (dialog.ShowDialog().GetValueOrDefault()) PortfoliosTab.IsSelected = true;
         }
 
         /// <summary>

@@ -97,8 +97,7 @@ namespace TinyTrader.View {
 		/// </summary>
 		public static void AddDataTablesToReport(LocalReport report, DataSet dataSet) {
 			foreach (DataTable dt in dataSet.Tables) {
-				ReportDataSource rds = new ReportDataSource(dt.TableName, dt as DataTable);
-				report.DataSources.Add(rds);
+				report.DataSources.Add(new ReportDataSource(dt.TableName, dt));
 			} //Fine foreach 
 		}
 

@@ -64,7 +64,7 @@ namespace TinyTrader.ViewModel
                 // read.
                 if (_availableChartScales == null)
                 {
-                    _availableChartScales = System.Enum.GetValues(typeof(ChartScale)).Cast<ChartScale>().Select(size => new BaseChartScale(size)).ToList();
+                    _availableChartScales = System.Enum.GetValues(typeof(ChartScale)).Cast<ChartScale>().Select(scale => new BaseChartScale(scale)).ToList();
                 }
                 return _availableChartScales;
             }

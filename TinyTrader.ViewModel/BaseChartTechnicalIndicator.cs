@@ -64,7 +64,7 @@ namespace TinyTrader.ViewModel
                 // changes to it are seen by every caller.
                 if (_availableChartTechnicalIndicators == null)
                 {
-                    _availableChartTechnicalIndicators = System.Enum.GetValues(typeof(TechnicalIndicator)).Cast<TechnicalIndicator>().Select(size => new BaseChartTechnicalIndicator(size)).ToList();
+                    _availableChartTechnicalIndicators = System.Enum.GetValues(typeof(TechnicalIndicator)).Cast<TechnicalIndicator>().Select(indicator => new BaseChartTechnicalIndicator(indicator)).ToList();
                 }
                 return _availableChartTechnicalIndicators;
             }

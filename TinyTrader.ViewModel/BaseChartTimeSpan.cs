@@ -64,7 +64,7 @@ namespace TinyTrader.ViewModel
                 // read.
                 if (_availableChartTimeSpans == null)
                 {
-                    _availableChartTimeSpans = System.Enum.GetValues(typeof(ChartTimeSpan)).Cast<ChartTimeSpan>().Select(size => new BaseChartTimeSpan(size)).ToList();
+                    _availableChartTimeSpans = System.Enum.GetValues(typeof(ChartTimeSpan)).Cast<ChartTimeSpan>().Select(timeSpan => new BaseChartTimeSpan(timeSpan)).ToList();
                 }
                 return _availableChartTimeSpans;
             }

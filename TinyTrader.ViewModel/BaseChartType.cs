@@ -64,7 +64,7 @@ namespace TinyTrader.ViewModel
                 // read.
                 if (_availableChartTypes == null)
                 {
-                    _availableChartTypes = System.Enum.GetValues(typeof(ChartType)).Cast<ChartType>().Select(size => new BaseChartType(size)).ToList();
+                    _availableChartTypes = System.Enum.GetValues(typeof(ChartType)).Cast<ChartType>().Select(chartType => new BaseChartType(chartType)).ToList();
                 }
                 return _availableChartTypes;
             }

@@ -15,7 +15,7 @@ namespace TinyTrader.ViewModel
         #region Private fields
         IDSearchServer _server;
         IDSearchDownload _downloader;
-        TALRETRA.YahooHelper.Finance.NonAPI.IDSearchDownload _alternativeIdownloader;
+        TALRETRA.YahooHelper.Finance.NonAPI.IDSearchDownload _alternativeDownloader;
         #endregion
 
         #region Ctor
@@ -62,12 +62,12 @@ namespace TinyTrader.ViewModel
             {
                 // Independent of Server; its results reach listeners through the same messenger
                 // path as the primary downloader.
-                if (_alternativeIdownloader == null)
+                if (_alternativeDownloader == null)
                 {
-                    _alternativeIdownloader = new TALRETRA.YahooHelper.Finance.NonAPI.IDSearchDownload();
-                    _alternativeIdownloader.Downloaded += RispostaDownloaded;
+                    _alternativeDownloader = new TALRETRA.YahooHelper.Finance.NonAPI.IDSearchDownload();
+                    _alternativeDownloader.Downloaded += RispostaDownloaded;
                 }
-                return _alternativeIdownloader;
+                return _alternativeDownloader;
             }
         }
         #endregion

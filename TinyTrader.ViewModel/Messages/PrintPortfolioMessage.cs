@@ -3,7 +3,6 @@ using System.Data;
 
 namespace TinyTrader.ViewModel.Messages
 {
-using TinyTrader.Model;
     /// <summary>
     /// Carries everything needed to print a portfolio in one object. The constructor stores each
     /// argument as given, with no checks, so a null portfolio or field table reaches the receiver

@@ -39,13 +39,13 @@ namespace YahooFinance
         {
             _rows = File.ReadAllLines(priceFile).Skip(1).Where(l => l.Trim().Length > 0).Select(l =>
             {
-                string[] v = SplitCsv(l);
+                string[] columns = SplitCsv(l);
                 return new Row
                 {
-                    Symbol = v[0], Name = v[1], Currency = v[2],
-                    Date = DateTime.ParseExact(v[3], "yyyy-MM-dd", Inv),
-                    Open = double.Parse(v[4], Inv), High = double.Parse(v[5], Inv), Low = double.Parse(v[6], Inv),
-                    Close = double.Parse(v[7], Inv), Volume = long.Parse(v[8], Inv)
+                    Symbol = columns[0], Name = columns[1], Currency = columns[2],
+                    Date = DateTime.ParseExact(columns[3], "yyyy-MM-dd", Inv),
+                    Open = double.Parse(columns[4], Inv), High = double.Parse(columns[5], Inv), Low = double.Parse(columns[6], Inv),
+                    Close = double.Parse(columns[7], Inv), Volume = long.Parse(columns[8], Inv)
                 };
             }).OrderBy(r => r.Date).ToList();
             _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -126,7 +126,7 @@ namespace YahooFinance
         /// </summary>
         string Quotes(Dictionary<string, string> q)
         {
-            string[] fields = Regex.Matches(q["f"], "[a-z][0-9]?").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value).ToArray();
+            string[] fields = Regex.Matches(q["f"], "[a-z][0-9]?").Cast<Match>().Select(m => m.Value).ToArray();
             StringBuilder answer = new StringBuilder();
             foreach (string symbol in q["s"].Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
